@@ -1,0 +1,91 @@
+using Microsoft.Office.Interop.Access;
+using Microsoft.Office.Core;
+using System.Runtime.CompilerServices;
+using AppResources;
+
+namespace AccessHelper
+{
+    public sealed class ModelModule
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Model_ModelType(string testObjPath, string cretObjPath, string para1)
+        {
+            bool exist = false;
+            ApplicationClass testObj = new ApplicationClass();
+            testObj.Visible = false;
+            testObj.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityLow;
+            testObj.OpenCurrentDatabase(testObjPath, false, "");
+            testObj.DoCmd.OpenModule(para1);
+            Module moduleTestObj = testObj.Modules[para1];
+            testObj.CloseCurrentDatabase();
+
+            testObj.OpenCurrentDatabase(cretObjPath, false, "");
+            Module moduleCreateObj = testObj.Modules[para1];
+            if (moduleTestObj.Type == moduleCreateObj.Type)
+            {
+                exist = true;
+            }
+            testObj.CloseCurrentDatabase();
+            testObj.Quit(AcQuitOption.acQuitSaveAll);
+            return exist;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Model_ModelExsit(string testObjPath, string para1)
+        {
+            bool exist = false;
+            ApplicationClass testObj = new ApplicationClass();
+            testObj.Visible = false;
+            testObj.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityLow;
+            testObj.OpenCurrentDatabase(testObjPath, false, "");
+
+            foreach (AccessObject module in testObj.CurrentProject.AllModules)
+            {
+                if (module.Name == para1
+                && module.Type == AcObjectType.acModule)
+                {
+                    exist = true;
+                    break;
+                }
+            }
+            testObj.CloseCurrentDatabase();
+            testObj.Quit(AcQuitOption.acQuitSaveAll);
+            return exist;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool DataAcessPage_Exist(string testObjPath, string para1)
+        {
+            bool exist = false;
+            ApplicationClass testObj = new ApplicationClass();
+            testObj.Visible = false;
+            testObj.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityLow;
+            testObj.OpenCurrentDatabase(testObjPath, false, "");
+            foreach (AccessObject page in testObj.CurrentProject.AllDataAccessPages)
+            {
+                if (page.Name.Trim() == para1.Trim())
+                {
+                    exist = true;
+                    break;
+                }
+            }
+            testObj.CloseCurrentDatabase();
+            testObj.Quit(AcQuitOption.acQuitSaveAll);
+            return exist;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool DataAccess_SystemInfo(string testObjPath, string para1)
+        {
+            bool exist = false;
+            ApplicationClass testObj = new ApplicationClass();
+            testObj.Visible = false;
+            testObj.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityLow;
+            testObj.OpenCurrentDatabase(testObjPath, false, "");
+            testObj.GetOption(PropertyNameLookup.GetString(2534));
+            testObj.CloseCurrentDatabase();
+            testObj.Quit(AcQuitOption.acQuitSaveAll);
+            return exist;
+        }
+    }
+}

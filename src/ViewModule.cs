@@ -1,0 +1,844 @@
+namespace AccessHelper
+{
+    using ADODB;
+    using System;
+    using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    using System.Text.RegularExpressions;
+    using Microsoft.Office.Interop.Access.Dao;
+    using System.Data.OleDb;
+    using System.Data;
+    using Property = Microsoft.Office.Interop.Access.Dao.Property;
+    using Parameter = Microsoft.Office.Interop.Access.Dao.Parameter;
+
+    /// <summary>
+    /// Each check opens the test and reference database files by path through DAO and looks up a
+    /// saved query by name. It returns true only when the check passes, so a missing query gives
+    /// false, or a count of -1 where an int is returned.
+    /// </summary>
+    public sealed class ViewModule
+    {
+        private readonly DataAccess _ace;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool View_ViewCmdCompare(string testObjPath, string cretObjPath, string para)
+        {
+            string viewCmd = this.GetViewCmd(testObjPath, para);
+            string cretViewCmd = this.GetViewCmd(cretObjPath, para);
+            // Exact, case-sensitive text comparison. A name missing from both databases gives two
+            // empty strings, which compare equal.
+            return viewCmd == cretViewCmd;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool View_ViewInsertQueryDefsCompare(string testObjPath, string cretObjPath, string para)
+        {
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
+            Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, true, null);
+            bool iis_match_sql = false;
+            ADODB.Recordset recordset = null;
+            ADODB.Recordset recordset2 = null;
+            // The named query's SQL is run through ADO so that its result columns can be read.
+            foreach (QueryDef def in database.QueryDefs)
+            {
+                // Names match case-insensitively, and only the first matching query is used.
+                if (def.Name.ToLower() == para.ToLower())
+                {
+                    recordset = openForRecordset(testObjPath, def.SQL);
+                    break;
+                }
+            }
+            foreach (QueryDef def2 in database2.QueryDefs)
+            {
+                if (def2.Name.ToLower() == para.ToLower())
+                {
+                    recordset2 = openForRecordset(cretObjPath, def2.SQL);
+                    break;
+                }
+            }
+            // The databases can be closed here because the recordsets are client-side clones that
+            // do not need them.
+            database.Close();
+            database2.Close();
+            if ((recordset != null) && (recordset2 != null))
+            {
+                int num = 0;
+                // Every reference column name must appear among the test columns. Extra test
+                // columns are allowed, so {A,B} against {A,B,C} matches.
+                foreach (ADODB.Field field in recordset2.Fields)
+                {
+                    foreach (ADODB.Field field2 in recordset.Fields)
+                    {
+                        if (field2.Name == field.Name)
+                        {
+                            num++;
+                            break;
+                        }
+                    }
+                }
+                if (recordset2.Fields.Count == num)
+                {
+                    iis_match_sql = true;
+                }
+            }
+            return iis_match_sql;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static bool View_QueryDefEque_Property(string testObjPath, string cretObjPath, string name)
+        {
+            int num = 0;
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, false, null);
+            Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, false, null);
+            foreach (QueryDef def in database.QueryDefs)
+            {
+                if (def.Name.Trim() == name.Trim())
+                {
+                    foreach (Property property in def.Properties)
+                    {
+                        foreach (QueryDef def2 in database2.QueryDefs)
+                        {
+                            if (def2.Name.Trim() == name.Trim())
+                            {
+                                foreach (Property property2 in def2.Properties)
+                                {
+                                    if ((property2.Name == property.Name) && (property.Type == property2.Type))
+                                    {
+                                        num++;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    if (def.Parameters.Count == num)
+                    {
+                        return true;
+                    }
+                }
+            }
+            database2.Close();
+            database.Close();
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static int QueryRecordcount(string testObjPath, string sql)
+        {
+            RecordsetClass class2 = new RecordsetClass();
+            // Same shared-connection rule as openForRecordset: set the path, open, use, close.
+            DataBase.Conn.ConnectionString = string.Format(DataBase.StrOleDb, testObjPath);
+            DataBase.Conn.Open("", "", "", -1);
+            class2.ActiveConnection = DataBase.Conn;
+            class2.CursorLocation = CursorLocationEnum.adUseClient;
+            class2.Open(sql, Type.Missing, CursorTypeEnum.adOpenUnspecified, LockTypeEnum.adLockUnspecified, -1);
+            // This is the number of columns the statement returns, not the number of rows.
+            int count = class2.Fields.Count;
+            class2.Close();
+            DataBase.Conn.Close();
+            return count;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public int View_ViewQueryRecordcount(string testObjPath, string sql)
+        {
+            // -1 means the query could not be run or gave no table, which is different from 0
+            // rows.
+            int num = -1;
+            try
+            {
+                // DataPath is overwritten on every call, so the shared DataAccess instance
+                // reflects only the latest path.
+                this._ace.DataPath = testObjPath;
+                DataTable dataTableForAce = this._ace.GetDataTableForAce(sql, "");
+                if (dataTableForAce != null)
+                {
+                    num = dataTableForAce.Rows.Count;
+                }
+            }
+            catch (COMException)
+            {
+                return -1;
+            }
+            return num;
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static ADODB.Recordset openForRecordset(string testObjPath, string sql)
+        {
+            RecordsetClass recordset = new RecordsetClass();
+            // DataBase.Conn is one shared connection. Each helper points it at its own file, opens
+            // it and closes it before returning, so these calls must not overlap.
+            DataBase.Conn.ConnectionString = string.Format(DataBase.StrOleDb, testObjPath);
+            DataBase.Conn.Open("", "", "", -1);
+            recordset.ActiveConnection = DataBase.Conn;
+            recordset.CursorLocation = CursorLocationEnum.adUseClient;
+            recordset.Open(sql, Type.Missing, CursorTypeEnum.adOpenUnspecified, LockTypeEnum.adLockUnspecified, -1);
+            // The client-side cursor lets this clone keep its data after the source recordset and
+            // the shared connection are closed below. Callers only read its Fields.
+            ADODB.Recordset recordsetToClose = recordset.Clone(LockTypeEnum.adLockUnspecified);
+            recordset.Close();
+            DataBase.Conn.Close();
+            return recordsetToClose;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static List<string> CopyRecordset(string testObjPath, string sql)
+        {
+            // Any failure, for example SQL that does not run, gives null instead of a list.
+            try
+            {
+                List<string> list = new List<string>();
+                RecordsetClass class2 = new RecordsetClass();
+                DataBase.Conn.ConnectionString = string.Format(DataBase.StrOleDb, testObjPath);
+                DataBase.Conn.Open("", "", "", -1);
+                class2.ActiveConnection = DataBase.Conn;
+                class2.CursorLocation = CursorLocationEnum.adUseClient;
+                class2.Open(sql, Type.Missing, CursorTypeEnum.adOpenUnspecified, LockTypeEnum.adLockUnspecified, -1);
+                foreach (ADODB.Field field in class2.Fields)
+                {
+                    list.Add(field.Name);
+                }
+                class2.Close();
+                DataBase.Conn.Close();
+                return list;
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool View_ViewQueryDefsCompare32(string testObjPath, string cretObjPath, string para1, string para2)
+        {
+            bool match = false;
+            try
+            {
+                // The reference query's SQL is run against the test database, so both column lists
+                // below come from the same data.
+                Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(cretObjPath, false, true, null);
+                foreach (QueryDef def in database.QueryDefs)
+                {
+                    if (def.Name.Trim() == para1.Trim())
+                    {
+                        // "TOP 10" is removed from both texts in the same way before they are run.
+                        List<string> list = CopyRecordset(testObjPath, def.SQL.Replace("TOP 10", ""));
+                        Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(testObjPath, false, true, null);
+                        foreach (QueryDef def2 in database2.QueryDefs)
+                        {
+                            if (def2.Name.Trim() == para1.Trim())
+                            {
+                                List<string> list2 = CopyRecordset(testObjPath, def2.SQL.Replace("TOP 10", ""));
+                                // The column names are compared as sets. The counts must be equal
+                                // and every reference name must appear in the test list, so {A,B}
+                                // against {B,A} matches.
+                                if (((list.Count == list2.Count) && (list != null)) && (list2 != null))
+                                {
+                                    int num = 0;
+                                    foreach (string str in list)
+                                    {
+                                        if (list2.Contains(str))
+                                        {
+                                            num++;
+                                        }
+                                    }
+                                    if (num == list.Count)
+                                    {
+                                        match = true;
+                                        break;
+                                    }
+                                }
+                            }
+                        }
+                        database2.Close();
+                        // Stop at the first reference query whose test counterpart matches.
+                        if (match)
+                        {
+                            break;
+                        }
+                    }
+                }
+                database.Close();
+            }
+            catch
+            {
+                return match;
+            }
+            return match;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool View_ViewQueryDefsContains(string testObjPath, string cretObjPath, string para1, string para2)
+        {
+            bool match = false;
+            try
+            {
+                Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(cretObjPath, false, true, null);
+                foreach (QueryDef def in database.QueryDefs)
+                {
+                    // Only the reference database is read. Its query must be named para1 and its
+                    // SQL must contain the text of para1.
+                    if ((def.Name.Trim() == para1.Trim()) && def.SQL.Contains(para1))
+                    {
+                        match = true;
+                        break;
+                    }
+                }
+                database.Close();
+            }
+            catch
+            {
+                return match;
+            }
+            return match;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool View_ViewQueryDefsCompareByWhere(string testObjPath, string cretObjPath, string para1, string para2, string para3)
+        {
+            bool match = false;
+            try
+            {
+                Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(cretObjPath, false, true, null);
+                foreach (QueryDef def in database.QueryDefs)
+                {
+                    if (def.Name.Trim() == para1.Trim())
+                    {
+                        // The reference and test texts get the same replacement. With para2 "Name"
+                        // and para3 " WHERE Name = ", "... WHERE Name LIKE 'A*'" becomes "...
+                        // WHERE Name = 'A*'".
+                        List<string> list = CopyRecordset(testObjPath, def.SQL.Replace(" WHERE " + para2 + " LIKE ", para3));
+                        Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(testObjPath, false, true, null);
+                        foreach (QueryDef def2 in database2.QueryDefs)
+                        {
+                            if (def2.Name.Trim() == para1.Trim())
+                            {
+                                List<string> list2 = CopyRecordset(testObjPath, def2.SQL.Replace(" WHERE " + para2 + " LIKE ", para3));
+                                if (((list.Count == list2.Count) && (list != null)) && (list2 != null))
+                                {
+                                    int num = 0;
+                                    foreach (string str in list)
+                                    {
+                                        if (list2.Contains(str))
+                                        {
+                                            num++;
+                                        }
+                                    }
+                                    if (num == list.Count)
+                                    {
+                                        match = true;
+                                        break;
+                                    }
+                                }
+                            }
+                        }
+                        database2.Close();
+                        if (match)
+                        {
+                            break;
+                        }
+                    }
+                }
+                database.Close();
+            }
+            catch
+            {
+                return match;
+            }
+            return match;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool View_ViewQueryDefsCompareByInner(string testObjPath, string cretObjPath, string para1, string para2, string para3)
+        {
+            bool match = false;
+            try
+            {
+                Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
+                // An empty para2 or para3 becomes "INNER JOIN". When both are empty, the Replace
+                // below leaves the SQL unchanged.
+                if (para2 == "")
+                {
+                    para2 = "INNER JOIN";
+                }
+                if (para3 == "")
+                {
+                    para3 = "INNER JOIN";
+                }
+                foreach (QueryDef def in database.QueryDefs)
+                {
+                    if (def.Name.ToLower() == para1.ToLower())
+                    {
+                        // The column count of the test query's SQL, run on the test file.
+                        int num = QueryRecordcount(testObjPath, def.SQL.Replace(para2, para3));
+                        Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, true, null);
+                        foreach (QueryDef def2 in database2.QueryDefs)
+                        {
+                            if (def2.Name.ToLower() == para1.ToLower())
+                            {
+                                // The reference query's SQL is also run on the test file, so only
+                                // the statements differ.
+                                int num2 = QueryRecordcount(testObjPath, def2.SQL.Replace(para2, para3));
+                                if ((num == num2) && def.SQL.ToLower().Contains(" INNER JOIN "))
+                                {
+                                    match = true;
+                                    break;
+                                }
+                            }
+                        }
+                        database2.Close();
+                        if (match)
+                        {
+                            break;
+                        }
+                    }
+                }
+                database.Close();
+            }
+            catch
+            {
+                return match;
+            }
+            return match;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool View_ViewQueryDefsCompare(string testObjPath, string cretObjPath, string para1, string para2)
+        {
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(cretObjPath, false, true, null);
+            // With an empty pattern nothing is required of the SQL text. A non-empty pattern stays
+            // false until a test query with this name is found.
+            bool isMatch = para2 == "";
+            int num = 0;
+            int num2 = 0;
+            bool flag2 = true;
+            int num3 = 0;
+            int num4 = 0;
+            int num5 = 0;
+            foreach (QueryDef def in database.QueryDefs)
+            {
+                if (def.Name.Trim() == para1.Trim())
+                {
+                    // The reference SQL runs on the test file, minus " TOP 10 ". It gives the
+                    // column count compared with num5.
+                    int num6 = QueryRecordcount(testObjPath, def.SQL.Replace(" TOP 10 ", ""));
+                    foreach (Microsoft.Office.Interop.Access.Dao.Field field in def.Fields)
+                    {
+                        Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(testObjPath, false, true, null);
+                        foreach (QueryDef def2 in database2.QueryDefs)
+                        {
+                            try
+                            {
+                                if (def2.Name.Trim() == para1.Trim())
+                                {
+                                    // para2 is a regular expression matched case-insensitively
+                                    // against the test SQL. An invalid pattern throws, and the
+                                    // catch below skips this test query.
+                                    Regex regex = new Regex(para2, RegexOptions.IgnoreCase);
+                                    isMatch = regex.IsMatch(def2.SQL);
+                                    //需要的_QueryDef字段数
+                                    num3 = def.Fields.Count;
+                                    //lst_QueryDef字段数
+                                    num4 = def2.Fields.Count;
+                                    num5 = QueryRecordcount(testObjPath, def2.SQL.Replace(" TOP 10 ", ""));
+                                    foreach (Microsoft.Office.Interop.Access.Dao.Field field2 in def2.Fields)
+                                    {
+                                        // A test field counts only when both Name and SourceField
+                                        // equal the reference field's.
+                                        if ((field.Name == field2.Name) && (field.SourceField == field2.SourceField))
+                                        {
+                                            // Property counts may differ by at most one. For
+                                            // example, 12 against 11, 12 or 13 counts as a match,
+                                            // but 12 against 10 does not.
+                                            if (((field.Properties.Count == field2.Properties.Count) || (field.Properties.Count == (field2.Properties.Count + 1))) || (field.Properties.Count == (field2.Properties.Count - 1)))
+                                            {
+                                                num2++;
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                            catch
+                            {
+                            }
+                        }
+                        database2.Close();
+                    }
+                    foreach (Property property in def.Properties)
+                    {
+                        Microsoft.Office.Interop.Access.Dao.Database database3 = DataBase.OpenDatabase(testObjPath, false, true, null);
+                        foreach (QueryDef def3 in database3.QueryDefs)
+                        {
+                            if (def3.Name.Trim() == para1.Trim())
+                            {
+                                foreach (Property property2 in def3.Properties)
+                                {
+                                    // Properties are paired by name only; type is not compared
+                                    // here.
+                                    if (property2.Name == property.Name)
+                                    {
+                                        num++;
+                                    }
+                                }
+                            }
+                        }
+                        database3.Close();
+                    }
+                    if (def.Parameters.Count != num)
+                    {
+                        flag2 = false;
+                    }
+                    // All checks must hold together: fields, parameters, the property comparison,
+                    // the column count when run, the field count and the SQL pattern.
+                    if (((((def.Fields.Count == num2) && flag2) && (View_QueryDefEque_Property(testObjPath, cretObjPath, para1) && (num6 == num5))) && (num3 == num4)) && isMatch)
+                    {
+                        return true;
+                    }
+                }
+            }
+            database.Close();
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool View_ViewExsit(string testObjPath, string cretObjPath, string para)
+        {
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, false, null);
+            foreach (QueryDef def in database.QueryDefs)
+            {
+                // The database is closed before the early return as well.
+                if (def.Name.ToLower() == para.ToLower())
+                {
+                    database.Close();
+                    return true;
+                }
+            }
+            database.Close();
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool View_QueryDefEque(string testObjPath, string cretObjPath, string name, string tq)
+        {
+            bool isMatch = false;
+            DataBase.Kill();
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
+            if (database == null)
+            {
+                return false;
+            }
+            foreach (QueryDef def in database.QueryDefs)
+            {
+                if (def.Name.ToLower() == name.ToLower())
+                {
+                    Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, true, null);
+                    foreach (QueryDef def2 in database2.QueryDefs)
+                    {
+                        if (def2.Name.ToLower() == name.ToLower())
+                        {
+                            // Leading and trailing whitespace is ignored, but case and inner
+                            // spacing must match exactly.
+                            if (def.SQL.Trim().Trim(new char[] { '\r', '\t' }) == def2.SQL.Trim().Trim(new char[] { '\r', '\t' }))
+                            {
+                                isMatch = true;
+                                break;
+                            }
+                        }
+                    }
+                    // Stop searching once a matching pair is found.
+                    if (isMatch)
+                    {
+                        database2.Close();
+                        break;
+                    }
+                }
+            }
+            database.Close();
+            return isMatch;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetViewCmd(string testObjPath, string para)
+        {
+            // Stays empty when no query has this name.
+            string sql = "";
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
+            foreach (QueryDef def in database.QueryDefs)
+            {
+                // Names are trimmed but compared case-sensitively. The first match wins.
+                if (def.Name.Trim() == para.Trim())
+                {
+                    sql = def.SQL;
+                    break;
+                }
+            }
+            database.Close();
+            return sql;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool ViewCmdCompare(string testObjPath, string cretObjPath, string para)
+        {
+            bool flag = true;
+            string viewCmd = this.GetViewCmd(testObjPath, para);
+            string cretViewCmd = this.GetViewCmd(cretObjPath, para);
+            if (viewCmd != cretViewCmd)
+            {
+                flag = false;
+            }
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool ViewQueryDefsCompareProperty(string testObjPath, string cretObjPath, string para)
+        {
+            bool flag = false;
+            int num = 0;
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
+            foreach (QueryDef def in database.QueryDefs)
+            {
+                if (def.Name.Trim() == para.Trim())
+                {
+                    foreach (Parameter parameter in def.Parameters)
+                    {
+                        Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, true, null);
+                        foreach (QueryDef def2 in database2.QueryDefs)
+                        {
+                            if (def2.Name.Trim() == para.Trim())
+                            {
+                                foreach (Property property in database2.Properties)
+                                {
+                                    if ((parameter.Name == property.Name) && (parameter.Type == property.Type))
+                                    {
+                                        num++;
+                                    }
+                                }
+                            }
+                        }
+                        database2.Close();
+                    }
+                    if (def.Properties.Count == num)
+                    {
+                        flag = true;
+                    }
+                }
+            }
+            database.Close();
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool ViewQueryDefsCompare(string testObjPath, string cretObjPath, string para1, string para2)
+        {
+            bool flag = false;
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(cretObjPath, false, false, null);
+            // Same rule as View_ViewQueryDefsCompare: an empty pattern requires nothing, and
+            // otherwise the test SQL must match it.
+            bool flag2 = para2 == "";
+            int num = 0;
+            int num2 = 0;
+            int num3 = 0;
+            int num4 = 0;
+            bool flag3 = true;
+            int num5 = 0;
+            int num6 = 0;
+            foreach (QueryDef def in database.QueryDefs)
+            {
+                // Names are compared trimmed and upper-cased, so case and surrounding spaces are
+                // ignored.
+                if (def.Name.Trim().ToUpper().Equals(para1.Trim().ToUpper()))
+                {
+                    // The reference query's SQL is executed against the test file, and so is the
+                    // test query's SQL below, so both counts come from the same data.
+                    num5 = this.ViewQueryRecordCount(testObjPath, def.SQL);
+                    foreach (Microsoft.Office.Interop.Access.Dao.Field dao in def.Fields)
+                    {
+                        Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(testObjPath, false, false, null);
+                        foreach (QueryDef def2 in database2.QueryDefs)
+                        {
+                            if (def2.Name.Trim().ToUpper().Equals(para1.Trim().ToUpper()))
+                            {
+                                Regex regex = new Regex(para2, RegexOptions.IgnoreCase);
+                                flag2 = regex.Match(def2.SQL).Success;
+                                //需要的_QueryDef字段数
+                                num = def.Fields.Count;
+                                //lst_QueryDef字段数
+                                num2 = def2.Fields.Count;
+                                num6 = this.ViewQueryRecordCount(testObjPath, def2.SQL);
+                                foreach (Microsoft.Office.Interop.Access.Dao.Field field in def2.Fields)
+                                {
+                                    if ((field.Name == dao.Name) && (field.SourceField == dao.SourceField))
+                                    {
+                                        // Same one-off tolerance on property counts as in
+                                        // View_ViewQueryDefsCompare: 12 against 11, 12 or 13
+                                        // matches.
+                                        if (((field.Properties.Count == dao.Properties.Count) || (field.Properties.Count == (dao.Properties.Count + 1))) || (field.Properties.Count == (dao.Properties.Count - 1)))
+                                        {
+                                            num4++;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        database2.Close();
+                    }
+                }
+                foreach (Parameter parameter in def.Parameters)
+                {
+                    Microsoft.Office.Interop.Access.Dao.Database database3 = DataBase.OpenDatabase(testObjPath, false, false, null);
+                    foreach (QueryDef def3 in database3.QueryDefs)
+                    {
+                        if (def3.Name.Trim().ToUpper() == para1.Trim().ToUpper())
+                        {
+                            foreach (Parameter parameter2 in def3.Parameters)
+                            {
+                                // Parameters are paired by name only.
+                                if (parameter.Name == parameter2.Name)
+                                {
+                                    num3++;
+                                }
+                            }
+                        }
+                    }
+                    database3.Close();
+                }
+                if (def.Parameters.Count != num3)
+                {
+                    flag3 = false;
+                }
+                if (((((def.Fields.Count == num4) && flag3) && (num5 == num6)) && (num == num2)) && flag2)
+                {
+                    flag = true;
+                }
+            }
+            database.Close();
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public int ViewQueryRecordCount(string testObjPath, string para)
+        {
+            OleDbConnection connection = new OleDbConnection(string.Format(DataBase.StrOleDb, testObjPath));
+            connection.Open();
+            // ExecuteNonQuery runs the statement, so an action query really changes the file at
+            // testObjPath. The result is the affected-row count the provider reports.
+            int num = new OleDbCommand(para, connection).ExecuteNonQuery();
+            connection.Close();
+            return num;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool ViewInsertQueryDefsCompare(string testObjPath, string cretObjPath, string para)
+        {
+            bool flag = false;
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, false, null);
+            foreach (Microsoft.Office.Interop.Access.Dao.Field field2 in database.QueryDefs)
+            {
+                if (field2.Name.Trim() == para.Trim())
+                {
+                    foreach (Microsoft.Office.Interop.Access.Dao.Field field in DataBase.OpenDatabase(cretObjPath, false, false, null).QueryDefs)
+                    {
+                        if (field.Name.Trim() == para.Trim())
+                        {
+                            // Only equal counts, or a test count one higher, pass. For example, 9
+                            // against 8 matches, but 7 against 8 does not.
+                            if ((field2.Properties.Count == field.Properties.Count) || (field2.Properties.Count == (field.Properties.Count + 1)))
+                            {
+                                flag = true;
+                                break;
+                            }
+                        }
+                    }
+                }
+            }
+            database.Close();
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool UpdateAfterCheck(string testObjPath, string crPath, string para1, string para2, string para3)
+        {
+            bool flag = true;
+            Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
+            DataTable table = null;
+            foreach (QueryDef def in database.QueryDefs)
+            {
+                if (def.Name.ToLower() == para1.ToLower())
+                {
+                    // DataPath is set to a full connection string built from the path.
+                    this._ace.DataPath = string.Format(DataBase.StrOleDb, testObjPath);
+                    try
+                    {
+                        // An action query that fails is ignored, and the read below sees the file
+                        // in whatever state it is left.
+                        this._ace.ExecuteCommand(def.SQL);
+                    }
+                    catch
+                    {
+                    }
+                    // Semicolons in para2 become commas before it is run. For example, "SELECT
+                    // Name;Price FROM T" becomes "SELECT Name,Price FROM T".
+                    table = this._ace.GetDataTableForAce(para2.Replace(';', ','), "");
+                }
+            }
+            database.Close();
+            // The reference database is opened only after the test one is closed.
+            Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(crPath, false, true, null);
+            DataTable table2 = null;
+            foreach (QueryDef def2 in database2.QueryDefs)
+            {
+                if (def2.Name.ToLower() == para1.ToLower())
+                {
+                    this._ace.DataPath = string.Format(DataBase.StrOleDb, crPath);
+                    try
+                    {
+                        this._ace.ExecuteCommand(def2.SQL);
+                    }
+                    catch
+                    {
+                    }
+                    table2 = this._ace.GetDataTableForAce(para2.Replace(';', ','), "");
+                }
+            }
+            database2.Close();
+            // A query missing from either database fails the check.
+            if ((table2 == null) || (table == null))
+            {
+                return false;
+            }
+            // Row order matters: rows are compared pairwise by index.
+            if (table.Rows.Count != table2.Rows.Count)
+            {
+                return false;
+            }
+            // Cells are compared by their ToString text across the reference row's width, so 1 and
+            // "1" are equal.
+            for (int i = 0; i < table2.Rows.Count; i++)
+            {
+                for (int j = 0; j < table2.Rows[i].ItemArray.Length; j++)
+                {
+                    if (table.Rows[i][j].ToString() != table2.Rows[i][j].ToString())
+                    {
+                        flag = false;
+                        break;
+                    }
+                }
+                if (!flag)
+                {
+                    break;
+                }
+            }
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ViewModule()
+        {
+            // The one DataAccess instance is shared by View_ViewQueryRecordcount and
+            // UpdateAfterCheck, which reset its DataPath on each call.
+            this._ace = new DataAccess();
+        }
+    }
+}
