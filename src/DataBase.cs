@@ -16,9 +16,9 @@ namespace AccessHelper
     {
 
         /// <summary>
-        /// The database file path is appended after "Data Source=".
+        /// The database file path fills the {0} after "Data Source=" through string.Format.
         /// </summary>
-        public static string StrOleDb = "Provider=Microsoft.ACE.OLEDB.16.0;Data Source=";   // Office2016
+        public static string StrOleDb = "Provider=Microsoft.ACE.OLEDB.16.0;Data Source={0}";   // Office2016
 
         public static readonly ADODB.Connection Conn = new ADODB.Connection();                          //数据库连接
         public static PrivDBEngineClass DbEngine = new PrivDBEngineClass();                              //DAO

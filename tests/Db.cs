@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using AccessHelper;
+using Microsoft.Data.Sqlite;
+using Xunit;
+
+// GeneralModule.TestDir and DataBase.Conn are static, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AccessHelper.Tests
+{
+    /// <summary>
+    /// Makes the databases of a test from SQL and grades key lines against them, at the paths the
+    /// library builds: folder + "\\" + file name.
+    /// </summary>
+    internal sealed class Db
+    {
+        internal readonly string Root = Path.Combine(Path.GetTempPath(), "accesshelper-" + Guid.NewGuid().ToString("N"));
+
+        internal Db()
+        {
+            Directory.CreateDirectory(Root);
+        }
+
+        internal string TestDir => Path.Combine(Root, "student");
+
+        internal string TopicDir => Path.Combine(Root, "topic");
+
+        internal string Student(string file) => TestDir + "\\" + file;
+
+        internal string Reference(string file) => TopicDir + "\\" + file;
+
+        /// <summary>Writes a database at path: each part is a file under Data/ (*.sql) or SQL text.</summary>
+        internal static string Make(string path, params string[] parts)
+        {
+            var builder = new SqliteConnectionStringBuilder { DataSource = path, Pooling = false };
+            using (var connection = new SqliteConnection(builder.ToString()))
+            {
+                connection.Open();
+                foreach (string part in parts)
+                {
+                    using (var command = connection.CreateCommand())
+                    {
+                        command.CommandText = part.EndsWith(".sql") ? File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", part)) : part;
+                        command.ExecuteNonQuery();
+                    }
+                }
+            }
+            return path;
+        }
+
+        /// <summary>Runs AccessEnter on the key lines; returns the score and the marks written.</summary>
+        internal (int Score, string[] Marks) Grade(params string[] keyLines)
+        {
+            string key = Path.Combine(Root, "key.csv");
+            string result = Path.Combine(Root, "result.txt");
+            File.WriteAllLines(key, keyLines);
+            File.Delete(result);
+            GeneralModule.TestDir = TestDir;
+            int score = new GeneralModule().AccessEnter(TopicDir, key, result);
+            return (score, File.Exists(result) ? File.ReadAllLines(result) : new string[0]);
+        }
+    }
+}
