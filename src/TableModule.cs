@@ -553,7 +553,7 @@ namespace AccessHelper
         public bool LinkExsit(string testObjPath, string para1, string para2)
         {
             bool result = false;
-            if (Directory.Exists(testObjPath) == false)
+            if (File.Exists(testObjPath) == false)
             {
                 return false;
             }
@@ -583,14 +583,14 @@ namespace AccessHelper
             Database objTargetDbs = DataBase.OpenDatabase(testObjPath);
             Field field = objTargetDbs.TableDefs[para1].Fields[para2];
             bool result = false;
-            foreach (Parameter item in field.Properties)
+            foreach (Property item in field.Properties)
             {
                 if (item.Name != @"Description")
                 {
                     continue;
                 }
 
-                if (item.Name == para3)
+                if ((item.Value).ToString() == para3)
                 {
                     result = true;
                     break;
@@ -854,13 +854,12 @@ namespace AccessHelper
             Properties acProperties = target.TableDefs[para1].Fields[para2].Properties;
             foreach (Property acProperty in acProperties)
             {
-                if (acProperty.Name != @"DisplayControl")
+                if (acProperty.Name != @"ColumnHidden")
                 {
                     continue;
                 }
 
-                // Convert.ToBoolean turns any nonzero DisplayControl value into true, so the
-                // column counts as shown only when the value is 0. A missing DisplayControl
+                // The column counts as shown when ColumnHidden is false. A missing ColumnHidden
                 // property gives false.
                 bool acVal = Convert.ToBoolean(acProperty.Value);
                 target.Close();
@@ -1313,12 +1312,12 @@ namespace AccessHelper
             Properties properties = tableDefine.Fields[para2].Properties;
             foreach (Property property in properties)
             {
-                if (property.Name != @"DisplayControl")
+                if (property.Name != @"ColumnHidden")
                 {
                     continue;
                 }
 
-                // The column counts as hidden when DisplayControl is nonzero. A missing table,
+                // The column counts as hidden when ColumnHidden is true. A missing table,
                 // field or property gives false.
                 bool val = Convert.ToBoolean(property.Value);
                 if (val)
@@ -1649,12 +1648,12 @@ namespace AccessHelper
 
         #region Method:public int Table_GetTableFieldDefSize ...
         /// <summary>
-        /// Returns the column's defined size, or 0 when the table or column is not found. The table
+        /// Returns the column's defined size, or -1 when the table or column is not found. The table
         /// name match is exact, and the field name is trimmed.
         /// </summary>
         public int Table_GetTableFieldDefSize(string testObjPath, string tableName, string fieldName)
         {
-            int result = 0;
+            int result = -1;
             foreach (Table table in GetTables(testObjPath))
             {
                 if (tableName != table.Name)
