@@ -1436,18 +1436,17 @@ namespace AccessHelper
         #region Method:public bool Table_Where ...
         public bool Table_Where(string testObjPath, string table1, string para1, string para2)
         {
-            // The WHERE keyword is joined to para1 with no space between them, so para1 must begin
-            // with a space, e.g. " Age > 60". The check passes when no rows match.
-            return _vmi.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE" + para1) == 0;
+            // The WHERE keyword and a space come before para1, e.g. "Age > 60". The check passes
+            // when no rows match.
+            return _vmi.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1) == 0;
         }
         #endregion
 
         #region Method:public bool Table_SqlFindExist ...
         public bool Table_SqlFindExist(string testObjPath, string table1, string para1, string para2)
         {
-            // Same query shape as Table_Where, with the same leading-space rule for para1. The
-            // check passes when at least one row matches.
-            return _vmi.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE" + para1) > 0;
+            // Same query shape as Table_Where. The check passes when at least one row matches.
+            return _vmi.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1) > 0;
         }
         #endregion
 
@@ -1456,9 +1455,9 @@ namespace AccessHelper
         {
             // Runs the same filtered count against both files. The check passes when both counts
             // are equal, including when both are zero.
-            int crpNum = _vmi.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE" + para1);
+            int crpNum = _vmi.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1);
 
-            int tarNum = _vmi.View_ViewQueryRecordcount(cretObjPath, @"SELECT * FROM " + table1 + @" WHERE" + para1);
+            int tarNum = _vmi.View_ViewQueryRecordcount(cretObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1);
             return crpNum == tarNum;
         }
         #endregion

@@ -111,7 +111,7 @@ namespace AccessHelper
                             }
                         }
                     }
-                    if (def.Parameters.Count == num)
+                    if (def.Properties.Count == num)
                     {
                         return true;
                     }
@@ -275,12 +275,12 @@ namespace AccessHelper
             bool match = false;
             try
             {
-                Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(cretObjPath, false, true, null);
+                Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
                 foreach (QueryDef def in database.QueryDefs)
                 {
-                    // Only the reference database is read. Its query must be named para1 and its
-                    // SQL must contain the text of para1.
-                    if ((def.Name.Trim() == para1.Trim()) && def.SQL.Contains(para1))
+                    // Only the student's database is read. Its query must be named para1 and its
+                    // SQL must contain the text of para2.
+                    if ((def.Name.Trim() == para1.Trim()) && def.SQL.Contains(para2))
                     {
                         match = true;
                         break;
@@ -381,7 +381,7 @@ namespace AccessHelper
                                 // The reference query's SQL is also run on the test file, so only
                                 // the statements differ.
                                 int num2 = QueryRecordcount(testObjPath, def2.SQL.Replace(para2, para3));
-                                if ((num == num2) && def.SQL.ToLower().Contains(" INNER JOIN "))
+                                if ((num == num2) && def.SQL.ToLower().Contains(" inner join "))
                                 {
                                     match = true;
                                     break;
@@ -466,16 +466,16 @@ namespace AccessHelper
                         }
                         database2.Close();
                     }
-                    foreach (Property property in def.Properties)
+                    foreach (Parameter property in def.Parameters)
                     {
                         Microsoft.Office.Interop.Access.Dao.Database database3 = DataBase.OpenDatabase(testObjPath, false, true, null);
                         foreach (QueryDef def3 in database3.QueryDefs)
                         {
                             if (def3.Name.Trim() == para1.Trim())
                             {
-                                foreach (Property property2 in def3.Properties)
+                                foreach (Parameter property2 in def3.Parameters)
                                 {
-                                    // Properties are paired by name only; type is not compared
+                                    // Parameters are paired by name only; type is not compared
                                     // here.
                                     if (property2.Name == property.Name)
                                     {
@@ -734,11 +734,11 @@ namespace AccessHelper
         {
             bool flag = false;
             Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, false, null);
-            foreach (Microsoft.Office.Interop.Access.Dao.Field field2 in database.QueryDefs)
+            foreach (QueryDef field2 in database.QueryDefs)
             {
                 if (field2.Name.Trim() == para.Trim())
                 {
-                    foreach (Microsoft.Office.Interop.Access.Dao.Field field in DataBase.OpenDatabase(cretObjPath, false, false, null).QueryDefs)
+                    foreach (QueryDef field in DataBase.OpenDatabase(cretObjPath, false, false, null).QueryDefs)
                     {
                         if (field.Name.Trim() == para.Trim())
                         {
@@ -767,8 +767,8 @@ namespace AccessHelper
             {
                 if (def.Name.ToLower() == para1.ToLower())
                 {
-                    // DataPath is set to a full connection string built from the path.
-                    this._ace.DataPath = string.Format(DataBase.StrOleDb, testObjPath);
+                    // DataPath is the file path; DataAccess builds the connection string.
+                    this._ace.DataPath = testObjPath;
                     try
                     {
                         // An action query that fails is ignored, and the read below sees the file
@@ -791,7 +791,7 @@ namespace AccessHelper
             {
                 if (def2.Name.ToLower() == para1.ToLower())
                 {
-                    this._ace.DataPath = string.Format(DataBase.StrOleDb, crPath);
+                    this._ace.DataPath = crPath;
                     try
                     {
                         this._ace.ExecuteCommand(def2.SQL);

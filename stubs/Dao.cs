@@ -296,12 +296,16 @@ namespace Microsoft.Office.Interop.Access.Dao
             get
             {
                 var fields = new List<Field>();
+                // SQLite still runs an action query read SchemaOnly, so its change is rolled back.
+                using (var transaction = file.Connection.BeginTransaction())
                 using (var command = file.Connection.CreateCommand())
                 {
+                    command.Transaction = transaction;
                     command.CommandText = SQL;
                     using (var reader = command.ExecuteReader(CommandBehavior.SchemaOnly))
                     {
-                        foreach (DataRow column in reader.GetSchemaTable().Rows)
+                        // An action query has no result columns.
+                        foreach (DataRow column in reader.FieldCount == 0 ? new DataRow[0] : reader.GetSchemaTable().Select())
                         {
                             string name = column["ColumnName"].ToString();
                             string source = column["BaseColumnName"] as string;

@@ -94,14 +94,14 @@ namespace System.Data.OleDb
 
         public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
 
-        /// <summary>The SQLite command; parameters bind by position, as OLE DB's '?' markers do.</summary>
+        /// <summary>The SQLite command, with the parameters bound by name.</summary>
         internal SqliteCommand Sqlite()
         {
             SqliteCommand command = Connection.Sqlite.CreateCommand();
             command.CommandText = CommandText;
             for (int i = 0; i < Parameters.Count; i++)
             {
-                command.Parameters.AddWithValue("?" + (i + 1), Parameters[i].Value ?? DBNull.Value);
+                command.Parameters.AddWithValue(Parameters[i].ParameterName, Parameters[i].Value ?? DBNull.Value);
             }
             return command;
         }
