@@ -1051,7 +1051,7 @@ namespace AccessHelper
 		}
 
 		/// <summary>
-		/// The property compared is NavigationButtons. The tested form is in design view and the
+		/// The property compared is AllowFormView. The tested form is in design view and the
 		/// reference form in form view.
 		/// </summary>
 		public bool TableAllowFormView(string testObjPath, string fromName, string allowAdd, string cretObjPath)
@@ -1072,7 +1072,7 @@ namespace AccessHelper
 			application.OpenCurrentDatabase(cretObjPath, false, "");
 			application.DoCmd.OpenForm(fromName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
 			Microsoft.Office.Interop.Access.Form form2 = application.Forms[fromName];
-			if (form.NavigationButtons == form2.NavigationButtons)
+			if (form.AllowFormView == form2.AllowFormView)
 			{
 				result = true;
 			}
@@ -1083,7 +1083,7 @@ namespace AccessHelper
 		}
 
 		/// <summary>
-		/// The property compared is DividingLines of the two forms.
+		/// The property compared is SplitFormSplitterBar of the two forms.
 		/// </summary>
 		public bool TableSplitFormSplitterBar(string testObjPath, string fromName, string allowAdd, string cretObjPath)
 		{
@@ -1104,7 +1104,7 @@ namespace AccessHelper
 			application.OpenCurrentDatabase(cretObjPath, false, "");
 			application.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
 			Microsoft.Office.Interop.Access.Form form2 = application.Forms[fromName];
-			if (form.DividingLines == form2.DividingLines)
+			if (form.SplitFormSplitterBar == form2.SplitFormSplitterBar)
 			{
 				result = true;
 			}
