@@ -20,6 +20,7 @@ namespace AccessHelper
             testObj.CloseCurrentDatabase();
 
             testObj.OpenCurrentDatabase(cretObjPath, false, "");
+            testObj.DoCmd.OpenModule(para1);
             Module moduleCreateObj = testObj.Modules[para1];
             if (moduleTestObj.Type == moduleCreateObj.Type)
             {
