@@ -1,4 +1,4 @@
-// Stand-in for the Microsoft Access application (automation object model) over a SQLite file:
+// Stand-in for Microsoft Access: the Access application (automation object model) over a SQLite file:
 // forms, reports, controls, macros, modules and pages come from MSysObjects and MSysProperties.
 using System;
 using System.Collections;
@@ -10,7 +10,7 @@ namespace Microsoft.Office.Interop.Access
 {
     public enum AcFormView { acNormal = 0, acDesign = 1 }
 
-    public enum AcView { acViewNormal = 0, acViewDesign = 1, acViewPreview = 2 }
+    public enum AcView { acViewDesign = 1 }
 
     public enum AcFormOpenDataMode { acFormPropertySettings = -1, acFormReadOnly = 2 }
 
@@ -18,7 +18,7 @@ namespace Microsoft.Office.Interop.Access
 
     public enum AcQuitOption { acQuitSaveAll = 1 }
 
-    public enum AcSection { acDetail = 0, acHeader = 1, acFooter = 2 }
+    public enum AcSection { acHeader = 1, acFooter = 2 }
 
     public enum AcObjectType { acForm = 2, acReport = 3, acMacro = 4, acModule = 5, acDataAccessPage = 6 }
 
@@ -122,44 +122,32 @@ namespace Microsoft.Office.Interop.Access
     }
 
     /// <summary>The opened objects of one kind; the indexer throws for any other.</summary>
-    public class Opened<T> : IEnumerable where T : Stand
+    public class Forms : NamedList<Form>
     {
-        internal readonly List<T> Items = new List<T>();
-
-        public int Count
+        internal Forms() : base(new List<Form>(), f => f.Name)
         {
-            get { return Items.Count; }
-        }
-
-        public T this[object Index]
-        {
-            get
-            {
-                T found = Index is int i ? Items[i] : Items.FindLast(x => string.Equals(x.Name, Index.ToString(), StringComparison.OrdinalIgnoreCase));
-                return found ?? throw new ArgumentException("No open object named '" + Index + "'.");
-            }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return Items.GetEnumerator();
         }
     }
 
-    public class Forms : Opened<Form>
+    public class Reports : NamedList<Report>
     {
+        internal Reports() : base(new List<Report>(), r => r.Name)
+        {
+        }
     }
 
-    public class Reports : Opened<Report>
+    public class Modules : NamedList<Module>
     {
+        internal Modules() : base(new List<Module>(), m => m.Name)
+        {
+        }
     }
 
-    public class Modules : Opened<Module>
+    public class Controls : NamedList<Control>
     {
-    }
-
-    public class Controls : Opened<Control>
-    {
+        internal Controls() : base(new List<Control>(), c => c.Name)
+        {
+        }
     }
 
     /// <summary>An object whose members read its stored properties.</summary>
@@ -289,7 +277,7 @@ namespace Microsoft.Office.Interop.Access
                 Controls.Items.Add(Control.Of(control));
             }
             List<Stored> module = file.Objects("Module", stored.Id);
-            Module = new Module(module.Count > 0 ? module[0] : new Stored(-1, "", "Module"));
+            Module = new Module(module.Count > 0 ? module[0] : new Stored(-1, ""));
         }
 
         public Sections Section { get; }

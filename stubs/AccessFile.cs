@@ -2,25 +2,56 @@
 // (see README). Tables are the SQLite tables; everything else sits in MSysObjects and
 // MSysProperties.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using Microsoft.Data.Sqlite;
 
 namespace AccessStub
 {
+    /// <summary>A list indexed by position or by name (ignoring case); a missing item throws.</summary>
+    public class NamedList<T> : IEnumerable where T : class
+    {
+        internal readonly List<T> Items;
+        private readonly Func<T, string> name;
+
+        internal NamedList(List<T> items, Func<T, string> name)
+        {
+            Items = items;
+            this.name = name;
+        }
+
+        public short Count
+        {
+            get { return (short)Items.Count; }
+        }
+
+        public T this[object Item]
+        {
+            get
+            {
+                T found = Item is int position ? Items[position] : Items.Find(i => string.Equals(name(i), Item.ToString(), StringComparison.OrdinalIgnoreCase));
+                return found ?? throw new ArgumentException("Item not found in this collection: " + Item);
+            }
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return Items.GetEnumerator();
+        }
+    }
+
     /// <summary>One object of MSysObjects with its properties in rowid order.</summary>
     internal sealed class Stored
     {
         internal long Id;
         internal string Name;
-        internal string Type;
         internal List<KeyValuePair<string, object>> Props = new List<KeyValuePair<string, object>>();
 
-        internal Stored(long id, string name, string type)
+        internal Stored(long id, string name)
         {
             Id = id;
             Name = name;
-            Type = type;
         }
 
         internal bool Has(string name)
@@ -134,11 +165,11 @@ namespace AccessStub
             {
                 return list;
             }
-            string sql = "SELECT Id, Name, Type FROM MSysObjects WHERE Type = $0 AND "
+            string sql = "SELECT Id, Name FROM MSysObjects WHERE Type = $0 AND "
                          + (parentId == null ? "ParentId IS NULL" : "ParentId = $1") + " ORDER BY Id";
             foreach (object[] row in parentId == null ? Rows(sql, type) : Rows(sql, type, parentId.Value))
             {
-                var stored = new Stored((long)row[0], (string)row[1], (string)row[2]);
+                var stored = new Stored((long)row[0], (string)row[1]);
                 foreach (object[] p in Rows("SELECT Name, Value FROM MSysProperties WHERE ObjectId = $0 ORDER BY rowid", stored.Id))
                 {
                     stored.Props.Add(new KeyValuePair<string, object>((string)p[0], p[1]));
@@ -157,7 +188,7 @@ namespace AccessStub
         /// <summary>The stored object, or an empty one when the file holds none of that name.</summary>
         internal Stored ObjectOrEmpty(string type, string name, long? parentId)
         {
-            return Object(type, name, parentId) ?? new Stored(-1, name, type);
+            return Object(type, name, parentId) ?? new Stored(-1, name);
         }
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for Microsoft ADO (ADODB) over a SQLite file: the given SQL runs on SQLite as it stands.
+// Stand-in for Microsoft Access: ADO (ADODB) over a SQLite file; the given SQL runs on SQLite as it stands.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Text;
@@ -11,7 +10,6 @@ namespace ADODB
 {
     public enum CursorLocationEnum
     {
-        adUseServer = 2,
         adUseClient = 3
     }
 
@@ -113,7 +111,7 @@ namespace ADODB
         public string GetString(StringFormatEnum StringFormat, int NumRows, string ColumnDelimeter, string RowDelimeter, string NullExpr)
         {
             var text = new StringBuilder();
-            foreach (object[] row in NumRows < 0 ? rows : rows.GetRange(0, Math.Min(NumRows, rows.Count)))
+            foreach (object[] row in rows)
             {
                 for (int i = 0; i < row.Length; i++)
                 {
@@ -126,7 +124,7 @@ namespace ADODB
 
         public Recordset Clone(LockTypeEnum LockType)
         {
-            return new Recordset { names = names, rows = rows, CursorLocation = CursorLocation };
+            return new Recordset { names = names, rows = rows };
         }
 
         public void Close()
@@ -138,32 +136,10 @@ namespace ADODB
     {
     }
 
-    public class Fields : IEnumerable
+    public class Fields : NamedList<Field>
     {
-        private readonly List<Field> items;
-
-        internal Fields(List<Field> items)
+        internal Fields(List<Field> items) : base(items, f => f.Name)
         {
-            this.items = items;
-        }
-
-        public int Count
-        {
-            get { return items.Count; }
-        }
-
-        public Field this[object Index]
-        {
-            get
-            {
-                Field found = Index is int i ? items[i] : items.Find(f => string.Equals(f.Name, (string)Index, StringComparison.OrdinalIgnoreCase));
-                return found ?? throw new IndexOutOfRangeException("Item cannot be found in the collection: " + Index);
-            }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return items.GetEnumerator();
         }
     }
 

@@ -1,6 +1,5 @@
-// Stand-in for Microsoft ADOX (ADO Extensions) over a SQLite file: the catalog of its tables.
+// Stand-in for Microsoft Access: ADOX (ADO Extensions) over a SQLite file, the catalog of its tables.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using AccessStub;
@@ -42,39 +41,7 @@ namespace ADOX
         }
     }
 
-    /// <summary>A list indexed by position or by name; a missing item throws.</summary>
-    public class AdoxCollection<T> : IEnumerable
-    {
-        internal readonly List<T> Items;
-        private readonly Func<T, string> name;
-
-        internal AdoxCollection(List<T> items, Func<T, string> name)
-        {
-            Items = items;
-            this.name = name;
-        }
-
-        public int Count
-        {
-            get { return Items.Count; }
-        }
-
-        public T this[object Item]
-        {
-            get
-            {
-                T found = Item is int i ? Items[i] : Items.Find(x => string.Equals(name(x), (string)Item, StringComparison.OrdinalIgnoreCase));
-                return found != null ? found : throw new ArgumentException("Item cannot be found in the collection: " + Item);
-            }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return Items.GetEnumerator();
-        }
-    }
-
-    public class Tables : AdoxCollection<Table>
+    public class Tables : NamedList<Table>
     {
         internal Tables(List<Table> items) : base(items, t => t.Name)
         {
@@ -159,7 +126,7 @@ namespace ADOX
         }
     }
 
-    public class Columns : AdoxCollection<Column>
+    public class Columns : NamedList<Column>
     {
         internal Columns(List<Column> items) : base(items, c => c.Name)
         {
@@ -254,7 +221,7 @@ namespace ADOX
         }
     }
 
-    public class Properties : AdoxCollection<Property>
+    public class Properties : NamedList<Property>
     {
         internal Properties(List<Property> items) : base(items, p => p.Name)
         {
@@ -274,7 +241,7 @@ namespace ADOX
         public object Value { get; }
     }
 
-    public class Indexes : AdoxCollection<Index>
+    public class Indexes : NamedList<Index>
     {
         internal Indexes(List<Index> items) : base(items, i => i.Name)
         {
@@ -287,7 +254,7 @@ namespace ADOX
         {
             Name = name;
             PrimaryKey = primaryKey;
-            Columns = new Columns(columns.ConvertAll(c => new Column(c, "", new Stored(-1, c, "Field"))));
+            Columns = new Columns(columns.ConvertAll(c => new Column(c, "", new Stored(-1, c))));
         }
 
         public string Name { get; }
@@ -297,7 +264,7 @@ namespace ADOX
         public Columns Columns { get; }
     }
 
-    public class Keys : AdoxCollection<Key>
+    public class Keys : NamedList<Key>
     {
         internal Keys(List<Key> items) : base(items, k => k.Name)
         {

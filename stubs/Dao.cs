@@ -1,6 +1,5 @@
-// Stand-in for Microsoft Access DAO (the Access database engine) over a SQLite file.
+// Stand-in for Microsoft Access: DAO (the Access database engine) over a SQLite file.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using AccessStub;
@@ -19,47 +18,7 @@ namespace Microsoft.Office.Interop.Access.Dao
     {
     }
 
-    /// <summary>A name-indexed list; a missing name or a position past the end throws.</summary>
-    public class DaoCollection<T> : IEnumerable
-    {
-        internal readonly List<T> Items;
-        private readonly Func<T, string> name;
-
-        internal DaoCollection(List<T> items, Func<T, string> name)
-        {
-            Items = items;
-            this.name = name;
-        }
-
-        public short Count
-        {
-            get { return (short)Items.Count; }
-        }
-
-        public T this[object Item]
-        {
-            get
-            {
-                if (Item is int position)
-                {
-                    return Items[position];
-                }
-                T found = Items.Find(i => string.Equals(name(i), Item.ToString(), StringComparison.OrdinalIgnoreCase));
-                if (found == null)
-                {
-                    throw new ArgumentException("Item not found in this collection: " + Item);
-                }
-                return found;
-            }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return Items.GetEnumerator();
-        }
-    }
-
-    public class Properties : DaoCollection<Property>
+    public class Properties : NamedList<Property>
     {
         /// <summary>"Name" first, then the stored properties in order.</summary>
         internal Properties(Stored stored) : base(new List<Property>(), p => p.Name)
@@ -120,7 +79,7 @@ namespace Microsoft.Office.Interop.Access.Dao
             get
             {
                 List<Stored> own = file.Objects("Database", null);
-                return new Properties(own.Count > 0 ? own[0] : new Stored(-1, file.Connection.DataSource, "Database"));
+                return new Properties(own.Count > 0 ? own[0] : new Stored(-1, file.Connection.DataSource));
             }
         }
 
@@ -130,7 +89,7 @@ namespace Microsoft.Office.Interop.Access.Dao
         }
     }
 
-    public class TableDefs : DaoCollection<TableDef>
+    public class TableDefs : NamedList<TableDef>
     {
         internal TableDefs(List<TableDef> items) : base(items, t => t.Name)
         {
@@ -194,7 +153,7 @@ namespace Microsoft.Office.Interop.Access.Dao
         }
     }
 
-    public class Fields : DaoCollection<Field>
+    public class Fields : NamedList<Field>
     {
         internal Fields(List<Field> items) : base(items, f => f.Name)
         {
@@ -230,7 +189,7 @@ namespace Microsoft.Office.Interop.Access.Dao
         }
     }
 
-    public class Relations : DaoCollection<Relation>
+    public class Relations : NamedList<Relation>
     {
         internal Relations(List<Relation> items) : base(items, r => r.Name)
         {
@@ -252,7 +211,7 @@ namespace Microsoft.Office.Interop.Access.Dao
         }
     }
 
-    public class QueryDefs : DaoCollection<QueryDef>
+    public class QueryDefs : NamedList<QueryDef>
     {
         internal QueryDefs(List<QueryDef> items) : base(items, q => q.Name)
         {
@@ -309,7 +268,7 @@ namespace Microsoft.Office.Interop.Access.Dao
                         {
                             string name = column["ColumnName"].ToString();
                             string source = column["BaseColumnName"] as string;
-                            fields.Add(new Field(new Stored(-1, name, "Field"), source ?? name));
+                            fields.Add(new Field(new Stored(-1, name), source ?? name));
                         }
                     }
                 }
@@ -318,7 +277,7 @@ namespace Microsoft.Office.Interop.Access.Dao
         }
     }
 
-    public class Parameters : DaoCollection<Parameter>
+    public class Parameters : NamedList<Parameter>
     {
         internal Parameters(List<Parameter> items) : base(items, p => p.Name)
         {

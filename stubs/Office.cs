@@ -1,10 +1,9 @@
-// Stand-in for Microsoft Office core types used by Access automation.
+// Stand-in for Microsoft Access: the Office core types that Access automation uses.
 namespace Microsoft.Office.Core
 {
     public enum MsoAutomationSecurity
     {
         msoAutomationSecurityLow = 1,
-        msoAutomationSecurityByUI = 2,
         msoAutomationSecurityForceDisable = 3
     }
 }

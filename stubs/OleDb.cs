@@ -1,5 +1,5 @@
-// Stand-in for the Access OLE DB provider (System.Data.OleDb) over a SQLite file: the given SQL
-// runs on SQLite as it stands.
+// Stand-in for Microsoft Access: the Access OLE DB provider (System.Data.OleDb) over a SQLite file;
+// the given SQL runs on SQLite as it stands.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -65,9 +65,9 @@ namespace System.Data.OleDb
             Value = value;
         }
 
-        public string ParameterName { get; set; }
+        public string ParameterName { get; }
 
-        public object Value { get; set; }
+        public object Value { get; }
     }
 
     public sealed class OleDbParameterCollection : List<OleDbParameter>
