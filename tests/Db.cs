@@ -49,6 +49,18 @@ namespace AccessHelper.Tests
             return path;
         }
 
+        /// <summary>Makes the reference a.accdb from reference.sql, and the student's from it plus the changes.</summary>
+        internal static Db WithStudent(params string[] changes)
+        {
+            var db = new Db();
+            Make(db.Reference("a.accdb"), "reference.sql");
+            var parts = new string[changes.Length + 1];
+            parts[0] = "reference.sql";
+            changes.CopyTo(parts, 1);
+            Make(db.Student("a.accdb"), parts);
+            return db;
+        }
+
         /// <summary>Runs AccessEnter on the key lines; returns the score and the marks written.</summary>
         internal (int Score, string[] Marks) Grade(params string[] keyLines)
         {

@@ -5,21 +5,10 @@ namespace AccessHelper.Tests
     /// <summary>Jobs 6 and 7: forms and their controls, through the Access application.</summary>
     public class FormTests
     {
-        private static Db WithStudent(params string[] changes)
-        {
-            var db = new Db();
-            Db.Make(db.Reference("a.accdb"), "reference.sql");
-            var parts = new string[changes.Length + 1];
-            parts[0] = "reference.sql";
-            changes.CopyTo(parts, 1);
-            Db.Make(db.Student("a.accdb"), parts);
-            return db;
-        }
-
         [Fact]
         public void FormChecksCompareTheStudentsForm()
         {
-            Db db = WithStudent(
+            Db db = Db.WithStudent(
                 "UPDATE MSysProperties SET Value = 9000 WHERE ObjectId = 20 AND Name = 'WindowWidth'",
                 "UPDATE MSysProperties SET Value = 'False' WHERE ObjectId = 20 AND Name = 'AllowFormView'",
                 "UPDATE MSysProperties SET Value = 'False' WHERE ObjectId = 20 AND Name = 'SplitFormSplitterBar'",
@@ -57,7 +46,7 @@ namespace AccessHelper.Tests
         [Fact]
         public void ControlChecksCompareTheStudentsControls()
         {
-            Db db = WithStudent(
+            Db db = Db.WithStudent(
                 "UPDATE MSysProperties SET Value = 2500 WHERE ObjectId = 23 AND Name = 'Width'",
                 "UPDATE MSysProperties SET Value = 'Pupil' WHERE ObjectId = 25 AND Name = 'Caption'",
                 "UPDATE MSysProperties SET Value = 3 WHERE ObjectId = 24 AND Name = 'TabIndex'");
@@ -103,7 +92,7 @@ namespace AccessHelper.Tests
         [Fact]
         public void MissingFormsControlsAndSectionsBadCountsAndCodeSearch()
         {
-            Db db = WithStudent("DELETE FROM MSysObjects WHERE Id IN (22, 26)");
+            Db db = Db.WithStudent("DELETE FROM MSysObjects WHERE Id IN (22, 26)");
 
             var (score, marks) = db.Grade(
                 "a.accdb,Wind_WindWidth,NoForm,,,,1,no form",

@@ -36,10 +36,7 @@ namespace AccessHelper.Tests
         [Fact]
         public void QueryChecksCompareTheStudentsQueries()
         {
-            var db = new Db();
-            Db.Make(db.Reference("a.accdb"), "reference.sql");
-            Db.Make(db.Student("a.accdb"), "reference.sql",
-                "UPDATE MSysProperties SET Value = 'SELECT Name, Score FROM Students WHERE Score > 79 ORDER BY Score DESC' WHERE ObjectId = 8 AND Name = 'SQL'");
+            Db db = Db.WithStudent("UPDATE MSysProperties SET Value = 'SELECT Name, Score FROM Students WHERE Score > 79 ORDER BY Score DESC' WHERE ObjectId = 8 AND Name = 'SQL'");
 
             var (score, marks) = db.Grade(
                 "a.accdb,View_ViewExsit,topstudents,,,,1,ViewExsit",

@@ -8,10 +8,7 @@ namespace AccessHelper.Tests
         [Fact]
         public void ReportChecksCompareTheStudentsReport()
         {
-            var db = new Db();
-            Db.Make(db.Reference("a.accdb"), "reference.sql");
-            Db.Make(db.Student("a.accdb"), "reference.sql",
-                "UPDATE MSysProperties SET Value = 10 WHERE ObjectId = 43 AND Name = 'FontSize'",
+            Db db = Db.WithStudent("UPDATE MSysProperties SET Value = 10 WHERE ObjectId = 43 AND Name = 'FontSize'",
                 "UPDATE MSysProperties SET Value = 'Pupils' WHERE ObjectId = 45 AND Name = 'Caption'",
                 "UPDATE MSysProperties SET Value = 450 WHERE ObjectId = 41 AND Name = 'Height'");
 
@@ -52,10 +49,7 @@ namespace AccessHelper.Tests
         [Fact]
         public void MacroModuleAndPageChecks()
         {
-            var db = new Db();
-            Db.Make(db.Reference("a.accdb"), "reference.sql");
-            Db.Make(db.Student("a.accdb"), "reference.sql",
-                "UPDATE MSysProperties SET Value = 0 WHERE ObjectId = 62 AND Name = 'Type'");
+            Db db = Db.WithStudent("UPDATE MSysProperties SET Value = 0 WHERE ObjectId = 62 AND Name = 'Type'");
 
             var (score, marks) = db.Grade(
                 "a.accdb,Marco_MarcoExsit,AutoExec,,,,1,MarcoExsit",
@@ -72,9 +66,7 @@ namespace AccessHelper.Tests
         [Fact]
         public void MissingReportsControlsGroupLevelsAndMacrosFail()
         {
-            var db = new Db();
-            Db.Make(db.Student("a.accdb"), "reference.sql");
-            Db.Make(db.Reference("a.accdb"), "reference.sql");
+            Db db = Db.WithStudent();
 
             var (score, marks) = db.Grade(
                 "a.accdb,Report_Caption,NoReport,Student list,,,1,no report",

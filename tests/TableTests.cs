@@ -9,10 +9,7 @@ namespace AccessHelper.Tests
         [Fact]
         public void TableChecksGradeTheStudentsTables()
         {
-            var db = new Db();
-            Db.Make(db.Reference("a.accdb"), "reference.sql");
-            Db.Make(db.Student("a.accdb"), "reference.sql",
-                "ALTER TABLE Classes ADD COLUMN Teacher TEXT(40)",
+            Db db = Db.WithStudent("ALTER TABLE Classes ADD COLUMN Teacher TEXT(40)",
                 "UPDATE MSysProperties SET Value = 2500 WHERE ObjectId = 3 AND Name = 'ColumnWidth'");
             // Table_TableExsit2 and Table_DataInput swap the file name for a sibling's.
             Db.Make(Path.Combine(db.Root, "other.accdb"), "reference.sql");
@@ -71,10 +68,7 @@ namespace AccessHelper.Tests
         [Fact]
         public void MissingNamesOneSidedPropertiesAndDifferentKeysFail()
         {
-            var db = new Db();
-            Db.Make(db.Reference("a.accdb"), "reference.sql");
-            Db.Make(db.Student("a.accdb"), "reference.sql",
-                "ALTER TABLE Students DROP COLUMN Born",
+            Db db = Db.WithStudent("ALTER TABLE Students DROP COLUMN Born",
                 "ALTER TABLE Students ADD COLUMN Nick TEXT",
                 "DROP TABLE Classes",
                 "CREATE TABLE Classes (ClassId LONG, Title TEXT(30) PRIMARY KEY, Room SHORT)",
