@@ -601,14 +601,14 @@ namespace AccessHelper
             {
                 if (def.Name.Trim() == para.Trim())
                 {
-                    foreach (Parameter parameter in def.Parameters)
+                    foreach (Property parameter in def.Properties)
                     {
                         Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, true, null);
                         foreach (QueryDef def2 in database2.QueryDefs)
                         {
                             if (def2.Name.Trim() == para.Trim())
                             {
-                                foreach (Property property in database2.Properties)
+                                foreach (Property property in def2.Properties)
                                 {
                                     if ((parameter.Name == property.Name) && (parameter.Type == property.Type))
                                     {

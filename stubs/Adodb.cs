@@ -90,7 +90,7 @@ namespace ADODB
         {
             using (var command = ((Connection)this.ActiveConnection).Sqlite.CreateCommand())
             {
-                command.CommandText = (string)Source;
+                command.CommandText = string.IsNullOrWhiteSpace((string)Source) ? throw new InvalidOperationException("The command text is empty.") : (string)Source;
                 using (var reader = command.ExecuteReader())
                 {
                     for (int i = 0; i < reader.FieldCount; i++)

@@ -1,9 +1,10 @@
 // Stand-in for Microsoft Access: the Access OLE DB provider (System.Data.OleDb) over a SQLite file;
-// the given SQL runs on SQLite as it stands.
+// the given SQL runs on SQLite as it stands, each ? becoming a positional parameter.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Text;
 using AccessStub;
 using Microsoft.Data.Sqlite;
 
@@ -94,14 +95,36 @@ namespace System.Data.OleDb
 
         public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
 
-        /// <summary>The SQLite command, with the parameters bound by name.</summary>
+        /// <summary>
+        /// The SQLite command. Each ? outside a quoted string takes the next parameter by position;
+        /// the parameters after those bind by name (@score).
+        /// </summary>
         internal SqliteCommand Sqlite()
         {
+            if (string.IsNullOrWhiteSpace(CommandText))
+            {
+                throw new InvalidOperationException("The command text is empty.");
+            }
+            var text = new StringBuilder();
+            char quote = '\0';
+            int positions = 0;
+            foreach (char c in CommandText)
+            {
+                if (c == quote)
+                {
+                    quote = '\0';
+                }
+                else if (quote == '\0' && (c == '\'' || c == '"'))
+                {
+                    quote = c;
+                }
+                text.Append(quote == '\0' && c == '?' ? "?" + ++positions : c.ToString());
+            }
             SqliteCommand command = Connection.Sqlite.CreateCommand();
-            command.CommandText = CommandText;
+            command.CommandText = text.ToString();
             for (int i = 0; i < Parameters.Count; i++)
             {
-                command.Parameters.AddWithValue(Parameters[i].ParameterName, Parameters[i].Value ?? DBNull.Value);
+                command.Parameters.AddWithValue(i < positions ? "?" + (i + 1) : Parameters[i].ParameterName, Parameters[i].Value ?? DBNull.Value);
             }
             return command;
         }

@@ -66,6 +66,7 @@ namespace AccessHelper.Tests
             var (score, marks) = db.Grade(
                 "a.accdb,Table_Where,Students,NoSuchColumn = 1,,,1,bad column",
                 "a.accdb,Record_FieldValueNonExist,SELECT * FROM Nowhere,,,,1,bad table",
+                "a.accdb,Record_FieldValueNonExist,,,,,1,empty sql",
                 "a.accdb,Record_RecordCompare,Linked,,,,1,other row order",
                 "a.accdb,View_QueryDefEque,ClassRoster,,,,1,query student lacks",
                 "a.accdb,View_ViewCmdCompare,NoSuchQuery,,,,1,query neither has",
@@ -74,7 +75,7 @@ namespace AccessHelper.Tests
                 "missing.accdb,View_ViewExsit,TopStudents,,,,1,no file query",
                 "a.accdb,UpdateAfterCheck,AddClass,SELECT Title FROM Classes ORDER BY Title,,,1,action query");
 
-            Assert.Equal(new[] { "bad column", "bad table", "query student lacks", "no file", "no file 222", "no file query" }, marks);
+            Assert.Equal(new[] { "bad column", "bad table", "empty sql", "query student lacks", "no file", "no file 222", "no file query" }, marks);
             Assert.Equal(3, score);
             // The action query ran on the student's file.
             Assert.Equal(3, new RecordModule().GetTableRecordCount(db.Student("a.accdb"), "Classes"));
@@ -86,7 +87,7 @@ namespace AccessHelper.Tests
             var db = new Db();
             string reference = Db.Make(db.Reference("a.accdb"), "reference.sql");
             string student = Db.Make(db.Student("a.accdb"), "reference.sql",
-                "DELETE FROM MSysObjects WHERE Id = 9");
+                "DELETE FROM MSysObjects WHERE Id = 9", "DELETE FROM MSysObjects WHERE Name = 'NameSearch'");
             var views = new ViewModule();
             var records = new RecordModule();
 
@@ -96,6 +97,8 @@ namespace AccessHelper.Tests
             Assert.True(views.ViewQueryDefsCompare(reference, reference, "TopStudents", ""));
             Assert.False(views.ViewQueryDefsCompare(student, reference, "TopStudents", ""));
             Assert.True(views.ViewCmdCompare(student, reference, "ClassRoster"));
+            Assert.True(views.ViewQueryDefsCompareProperty(student, reference, "TopStudents"));
+            Assert.False(views.ViewQueryDefsCompareProperty(student, reference, "NameSearch"));
             Assert.True(views.ViewInsertQueryDefsCompare(student, reference, "TopStudents"));
             Assert.Equal(2, views.View_ViewQueryRecordcount(student, "SELECT * FROM Students WHERE Score > 80"));
             Assert.Equal(1, views.ViewQueryRecordCount(student, "UPDATE Students SET Score = 0 WHERE Name = 'Ben'"));
@@ -117,8 +120,8 @@ namespace AccessHelper.Tests
             Assert.Equal(3, access.GetCount("SELECT COUNT(*) FROM Students"));
             Assert.True(access.ExecuteCommand("UPDATE Students SET Score = 70 WHERE Name = 'Ben'"));
             Assert.False(access.ExecuteCommand("UPDATE Nowhere SET X = 1"));
-            Assert.True(access.ExecuteCommand("UPDATE Students SET Score = @score WHERE Name = @name",
-                new OleDbParameter("@score", 75), new OleDbParameter("@name", "Ben")));
+            Assert.True(access.ExecuteCommand("UPDATE Students SET Score = ? WHERE Name = ? AND Name <> 'Who?'",
+                new OleDbParameter("score", 75), new OleDbParameter("name", "Ben")));
             Assert.Equal(1, access.GetRecordCount("DELETE FROM Students WHERE Name = 'Chika'"));
             Assert.Equal(-1, access.GetRecordCount("DELETE FROM Nowhere"));
 
