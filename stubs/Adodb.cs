@@ -88,9 +88,13 @@ namespace ADODB
 
         public void Open(object Source, object ActiveConnection, CursorTypeEnum CursorType, LockTypeEnum LockType, int Options)
         {
+            if (string.IsNullOrWhiteSpace((string)Source))
+            {
+                throw new InvalidOperationException("The command text is empty.");
+            }
             using (var command = ((Connection)this.ActiveConnection).Sqlite.CreateCommand())
             {
-                command.CommandText = string.IsNullOrWhiteSpace((string)Source) ? throw new InvalidOperationException("The command text is empty.") : (string)Source;
+                command.CommandText = (string)Source;
                 using (var reader = command.ExecuteReader())
                 {
                     for (int i = 0; i < reader.FieldCount; i++)
