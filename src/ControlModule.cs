@@ -143,36 +143,42 @@ namespace AccessHelper
             // FontName text matches. A missing control or a different value leaves it false.
             bool flg = false;
 
-            Form testForm = OpenTestForm(testObjPath, para1);
-            Form correctForm = OpenCorrectForm(cretObjPath, para1);
-            // Control names match regardless of letter case. The outer loop uppercases and the
-            // inner loop lowercases, which gives the same case-insensitive comparison.
-            foreach (Control control in testForm)
+            try
             {
-                if (control.Name.ToUpper() == para2.ToUpper())
+                Form testForm = OpenTestForm(testObjPath, para1);
+                Form correctForm = OpenCorrectForm(cretObjPath, para1);
+                // Control names match regardless of letter case. The outer loop uppercases and the
+                // inner loop lowercases, which gives the same case-insensitive comparison.
+                foreach (Control control in testForm)
                 {
-                    foreach (Control control1 in correctForm.Controls)
+                    if (control.Name.ToUpper() == para2.ToUpper())
                     {
-                        if (control1.Name.ToLower() == para2.ToLower())
+                        foreach (Control control1 in correctForm.Controls)
                         {
-                            // Values are compared as their ToString text with ordinal ==, so
-                            // "Arial" and "arial" count as different fonts.
-                            if (control.GetType().GetProperty(@"FontName").GetValue(control, null).ToString() == control1.GetType().GetProperty(@"FontName").GetValue(control1, null).ToString())
+                            if (control1.Name.ToLower() == para2.ToLower())
                             {
-                                flg = true;
-                                break;
+                                // Values are compared as their ToString text with ordinal ==, so
+                                // "Arial" and "arial" count as different fonts.
+                                if (control.GetType().GetProperty(@"FontName").GetValue(control, null).ToString() == control1.GetType().GetProperty(@"FontName").GetValue(control1, null).ToString())
+                                {
+                                    flg = true;
+                                    break;
+                                }
                             }
                         }
-                    }
-                    // Stop at the first match. The result cannot go back to false once set.
-                    if (flg)
-                    {
-                        break;
+                        // Stop at the first match. The result cannot go back to false once set.
+                        if (flg)
+                        {
+                            break;
+                        }
                     }
                 }
             }
-            CloseTestAccess();
-            CloseCorrectAccess();
+            finally
+            {
+                CloseTestAccess();
+                CloseCorrectAccess();
+            }
             return flg;
         }
 
@@ -247,8 +253,14 @@ namespace AccessHelper
                     }
                 }
                 CloseTestAccess();
+                CloseCorrectAccess();
             }
-            catch { DataBase.Kill(); }
+            catch
+            {
+                CloseTestAccess();
+                CloseCorrectAccess();
+                DataBase.Kill();
+            }
             // After an exception, result keeps the value it had at that point, which is false
             // unless a match had already been found.
             return result;
@@ -298,8 +310,9 @@ namespace AccessHelper
             string findString = para2;
             int StartLine = 1;
             int StartColumn = 1;
-            int EndLine = 1;
-            int EndColumn = 1;
+            // End positions of 0, as empty variables, let the search run to the end of the module.
+            int EndLine = 0;
+            int EndColumn = 0;
             // The three flags mean not whole word, not case-sensitive and no pattern matching. On
             // success the ref arguments are moved to the match position, but only the returned
             // bool is used.
@@ -526,6 +539,7 @@ namespace AccessHelper
                 }
             }
             CloseTestAccess();
+            CloseCorrectAccess();
             return result;
 
         }
@@ -684,6 +698,7 @@ namespace AccessHelper
                 }
             }
             CloseTestAccess();
+            CloseCorrectAccess();
             return flag;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

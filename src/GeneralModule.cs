@@ -145,6 +145,7 @@ namespace AccessHelper
                                             oProcess.Kill();
                                         }
                                     }
+                                    oProcess.Dispose();
                                 }
                             }
                             catch
@@ -899,15 +900,15 @@ namespace AccessHelper
         }
 
         /// <summary>
-        /// Returns true if any file listed in acFile exists under sUserDir and was last written
+        /// Returns true if the file of acFile's name exists under sUserDir and was last written
         /// today.
         /// </summary>
         private bool CheckUserAnswerTime(string acFile, string sUserDir)
         {
-            // The matched file is read as comma-separated text in the system ANSI code page. Field
-            // 0 of each line that is not blank and not a '#' comment is taken as a file name under
-            // sUserDir.
-            using (StreamReader keyCsvReader = new StreamReader(acFile, System.Text.Encoding.Default))
+            // The matched file is the template database, and the student's answer carries its file
+            // name, so that name is the one line of the list. Field 0 of each line that is not
+            // blank and not a '#' comment is taken as a file name under sUserDir.
+            using (TextReader keyCsvReader = new StringReader(Path.GetFileName(acFile)))
             {
                 string sfilename = "";
                 string keyCsvLine = "";

@@ -108,7 +108,11 @@ namespace AccessHelper
 			try
 			{
 				bool result = false;
-				this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass();
+				this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
+				{
+					Visible = false,
+					AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
+				};
 				this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
 				this.accessApp.DoCmd.OpenForm(para1, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
 				// The caption comparison is ordinal and case-sensitive.
@@ -121,6 +125,7 @@ namespace AccessHelper
 			}
 			catch
 			{
+				this.CloseAccess();
 				return false;
 			}
 		}
@@ -173,6 +178,7 @@ namespace AccessHelper
 			}
 			catch
 			{
+				this.CloseAccess();
 				return false;
 			}
 		}
@@ -224,6 +230,8 @@ namespace AccessHelper
 			{
 				result = true;
 			}
+			application.CloseCurrentDatabase();
+			application.Quit(AcQuitOption.acQuitSaveAll);
 			this.CloseAccess();
 			return result;
 		}
@@ -254,6 +262,8 @@ namespace AccessHelper
 			{
 				result = true;
 			}
+			application.CloseCurrentDatabase();
+			application.Quit(AcQuitOption.acQuitSaveAll);
 			this.CloseAccess();
 			return result;
 		}
@@ -281,6 +291,8 @@ namespace AccessHelper
 			{
 				result = true;
 			}
+			application.CloseCurrentDatabase();
+			application.Quit(AcQuitOption.acQuitSaveAll);
 			this.CloseAccess();
 			return result;
 		}
@@ -329,6 +341,8 @@ namespace AccessHelper
 					}
 				}
 			}
+			application.CloseCurrentDatabase();
+			application.Quit(AcQuitOption.acQuitSaveAll);
 			this.CloseAccess();
 			return result;
 		}
@@ -501,6 +515,7 @@ namespace AccessHelper
 			}
 			catch
 			{
+				this.CloseAccess();
 				return false;
 			}
 		}
@@ -581,6 +596,7 @@ namespace AccessHelper
 			}
 			catch
 			{
+				this.CloseAccess();
 			}
 			return result;
 		}
@@ -592,6 +608,7 @@ namespace AccessHelper
 		public bool Wind_ScrollBars(string testObjPath, string userObjPath, string para1, string para2, string crPath)
 		{
 			bool result = false;
+			Microsoft.Office.Interop.Access.Application application = null;
 			try
 			{
 				this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -604,7 +621,7 @@ namespace AccessHelper
 				Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[para1];
 				if (form != null)
 				{
-					Microsoft.Office.Interop.Access.Application application = new Microsoft.Office.Interop.Access.ApplicationClass
+					application = new Microsoft.Office.Interop.Access.ApplicationClass
 					{
 						Visible = false,
 						AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
@@ -624,6 +641,7 @@ namespace AccessHelper
 			}
 			catch
 			{
+				application?.Quit(AcQuitOption.acQuitSaveAll);
 				this.CloseAccess();
 			}
 			return result;
@@ -1045,6 +1063,7 @@ namespace AccessHelper
 			}
 			catch
 			{
+				this.CloseAccess();
 				DataBase.Kill();
 			}
 			return result;

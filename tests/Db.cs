@@ -61,6 +61,21 @@ namespace AccessHelper.Tests
             return db;
         }
 
+        /// <summary>How many files under Root this process holds open: a database left open counts.</summary>
+        internal int OpenFiles()
+        {
+            int open = 0;
+            foreach (string fd in Directory.GetFiles("/proc/self/fd"))
+            {
+                string target = new FileInfo(fd).LinkTarget;
+                if (target != null && target.StartsWith(Root))
+                {
+                    open++;
+                }
+            }
+            return open;
+        }
+
         /// <summary>Runs AccessEnter on the key lines; returns the score and the marks written.</summary>
         internal (int Score, string[] Marks) Grade(params string[] keyLines)
         {

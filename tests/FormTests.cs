@@ -12,7 +12,8 @@ namespace AccessHelper.Tests
                 "UPDATE MSysProperties SET Value = 9000 WHERE ObjectId = 20 AND Name = 'WindowWidth'",
                 "UPDATE MSysProperties SET Value = 'False' WHERE ObjectId = 20 AND Name = 'AllowFormView'",
                 "UPDATE MSysProperties SET Value = 'False' WHERE ObjectId = 20 AND Name = 'SplitFormSplitterBar'",
-                "DELETE FROM MSysObjects WHERE Id = 22");
+                "DELETE FROM MSysObjects WHERE Id = 22",
+                "UPDATE MSysProperties SET Value = 'SaveMacro' WHERE ObjectId = 26 AND Name = 'OnClick'");
 
             var (score, marks) = db.Grade(
                 "a.accdb,Wind_WindExsit,studentform,,,,1,WindExsit",
@@ -37,10 +38,12 @@ namespace AccessHelper.Tests
                 "a.accdb,TableSplitFormSplitterBar,StudentForm,,,,1,TableSplitFormSplitterBar",
                 "a.accdb,TableRecordSource,StudentForm,Students,,,1,TableRecordSource",
                 "a.accdb,TableCloseButton,StudentForm,是,,,1,TableCloseButton",
-                "a.accdb,TableControlBox,StudentForm,yes,,,1,TableControlBox");
+                "a.accdb,TableControlBox,StudentForm,yes,,,1,TableControlBox",
+                "a.accdb,Control_OnClick,StudentForm,btnSave,,,1,other OnClick");
 
-            Assert.Equal(new[] { "WindWidth", "WindFoot", "TableAllowFormView", "TableSplitFormSplitterBar" }, marks);
+            Assert.Equal(new[] { "WindWidth", "WindFoot", "TableAllowFormView", "TableSplitFormSplitterBar", "other OnClick" }, marks);
             Assert.Equal(19, score);
+            Assert.Equal(0, db.OpenFiles());
         }
 
         [Fact]
@@ -87,6 +90,7 @@ namespace AccessHelper.Tests
 
             Assert.Equal(new[] { "ControlTabIndex", "ControlWidth", "ControlLabel" }, marks);
             Assert.Equal(29, score);
+            Assert.Equal(0, db.OpenFiles());
         }
 
         [Fact]
@@ -114,6 +118,19 @@ namespace AccessHelper.Tests
                 "count not a number", "buttons not a number", "code absent"
             }, marks);
             Assert.Equal(4, score);
+
+            // Checks that fail on a missing form still close Access.
+            Db noForm = Db.WithStudent("DELETE FROM MSysObjects WHERE Id = 20");
+            var (_, failed) = noForm.Grade(
+                "a.accdb,Wind_WindLabel,StudentForm,,,,1,label",
+                "a.accdb,Wind_WindFrame,StudentForm,,,,1,frame",
+                "a.accdb,Wind_ControlExsit,StudentForm,txtName,,,1,control",
+                "a.accdb,Wind_MinMaxButtons,StudentForm,3,,,1,buttons",
+                "a.accdb,TableRecordSelectors,StudentForm,,,,1,selectors",
+                "a.accdb,Control_OnClick,StudentForm,btnSave,,,1,click",
+                "a.accdb,Control_ControlLabelFontName,StudentForm,lblTitle,,,1,font");
+            Assert.Equal(7, failed.Length);
+            Assert.Equal(0, noForm.OpenFiles());
         }
 
         [Fact]

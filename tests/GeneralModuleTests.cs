@@ -21,23 +21,24 @@ namespace AccessHelper.Tests
                 "a.accdb,No_Such_Action,,,,,5,unknown");
 
             Assert.Equal(6, score);
+            Assert.Equal(0, db.OpenFiles());
             Assert.Equal(new[] { "missing", "unknown" }, marks);
         }
 
         [Fact]
-        public void IsAnsweredWhenAListedAnswerWasSavedToday()
+        public void IsAnsweredWhenTheTemplatesAnswerWasSavedToday()
         {
             var db = new Db();
-            string topic = Path.Combine(db.Root, "topic");
             string user = Path.Combine(db.Root, "user") + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(topic);
+            Directory.CreateDirectory(db.TopicDir);
             Directory.CreateDirectory(user);
-            File.WriteAllLines(Path.Combine(topic, "base01.mdb"), new[] { "# answers", "answer.accdb,DB_DBExsit,,,,,1,m" });
+            Db.Make(Path.Combine(db.TopicDir, "base01.mdb"), "reference.sql");
             var module = new GeneralModule();
 
-            Assert.False(module.isAnswered(user, topic, 291));
-            File.WriteAllText(user + "answer.accdb", "");
-            Assert.True(module.isAnswered(user, topic, 291));
+            Assert.False(module.isAnswered(user, db.TopicDir, 291));
+            File.WriteAllText(user + "base01.mdb", "");
+            Assert.True(module.isAnswered(user, db.TopicDir, 291));
+            Assert.True(module.isAnswered(user, db.TopicDir, 292));
         }
     }
 }
