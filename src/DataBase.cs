@@ -72,15 +72,15 @@ namespace AccessHelper
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Kill() // 杀掉Access进程的实际方法
         {
-            // Matches by name, so every msaccess process on the machine is ended, not only ones
-            // this class started.
+            // Matches by name, but only hidden processes are ended, as the instances started here
+            // are; an Access window the user has open is visible and left running.
             Process[] myproc = Process.GetProcessesByName("msaccess");
             //得到所有打开的进程
             foreach (Process item in myproc)
             {
 
                 //如果有能关闭进程，就把进程关闭
-                if (!item.HasExited)
+                if (!item.HasExited && item.MainWindowHandle == IntPtr.Zero)
                 {
                     item.Kill();
                 }

@@ -132,13 +132,14 @@ namespace AccessHelper
                             _reslut = false;
                             try
                             {
-                                // Every MSACCESS process on the machine is waited on for up to 200
-                                // ms and then killed, not just one started here. This runs before
+                                // Every hidden MSACCESS process, as the instances started here are,
+                                // is waited on for up to 200 ms and then killed; an Access window
+                                // the user has open is visible and left running. This runs before
                                 // each key line, so each check starts with no Access instance left
                                 // over from the previous one.
                                 foreach (Process oProcess in Process.GetProcessesByName("MSACCESS"))
                                 {
-                                    if (!oProcess.HasExited)
+                                    if (!oProcess.HasExited && oProcess.MainWindowHandle == IntPtr.Zero)
                                     {
                                         if (!oProcess.WaitForExit(200))
                                         {

@@ -9,9 +9,10 @@ namespace AccessHelper
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Marco_MarcoExsit(string testObjPath, string para)
         {
+            ApplicationClass testObj = null;
             try
             {
-                ApplicationClass testObj = new ApplicationClass();
+                testObj = new ApplicationClass();
                 testObj.Visible = false;
                 testObj.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityLow;
                 testObj.OpenCurrentDatabase(testObjPath, false, "");
@@ -34,6 +35,7 @@ namespace AccessHelper
             }
             catch
             {
+                testObj?.Quit(AcQuitOption.acQuitSaveAll);
                 return false;
             }
         }
@@ -46,9 +48,15 @@ namespace AccessHelper
             testObj.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityLow;
             testObj.OpenCurrentDatabase(testObjPath, false, "");
 
-            testObj.DoCmd.RunMacro(para);
-            testObj.CloseCurrentDatabase();
-            testObj.Quit(AcQuitOption.acQuitSaveAll);
+            try
+            {
+                testObj.DoCmd.RunMacro(para);
+            }
+            finally
+            {
+                testObj.CloseCurrentDatabase();
+                testObj.Quit(AcQuitOption.acQuitSaveAll);
+            }
             return true;
         }
     }

@@ -16,13 +16,14 @@ namespace AccessHelper
             testObj.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityLow;
             testObj.OpenCurrentDatabase(testObjPath, false, "");
             testObj.DoCmd.OpenModule(para1);
-            Module moduleTestObj = testObj.Modules[para1];
+            // The type is read while the student's database is still open.
+            AcModuleType moduleTestType = testObj.Modules[para1].Type;
             testObj.CloseCurrentDatabase();
 
             testObj.OpenCurrentDatabase(cretObjPath, false, "");
             testObj.DoCmd.OpenModule(para1);
             Module moduleCreateObj = testObj.Modules[para1];
-            if (moduleTestObj.Type == moduleCreateObj.Type)
+            if (moduleTestType == moduleCreateObj.Type)
             {
                 exist = true;
             }
@@ -38,7 +39,15 @@ namespace AccessHelper
             ApplicationClass testObj = new ApplicationClass();
             testObj.Visible = false;
             testObj.AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityLow;
-            testObj.OpenCurrentDatabase(testObjPath, false, "");
+            try
+            {
+                testObj.OpenCurrentDatabase(testObjPath, false, "");
+            }
+            catch
+            {
+                testObj.Quit(AcQuitOption.acQuitSaveAll);
+                throw;
+            }
 
             foreach (AccessObject module in testObj.CurrentProject.AllModules)
             {

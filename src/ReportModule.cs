@@ -47,6 +47,7 @@ namespace AccessHelper
                 // acQuitSaveAll saves open objects without prompting, so Quit never waits on a
                 // dialog.
                 this.ApplicationClassOpenTestReport.Quit(AcQuitOption.acQuitSaveAll);
+                this.ApplicationClassOpenTestReport = null;
                 return null;
             }
 
@@ -72,6 +73,7 @@ namespace AccessHelper
             {
                 this.ApplicationClassOpenCretReport.CloseCurrentDatabase();
                 this.ApplicationClassOpenCretReport.Quit(AcQuitOption.acQuitSaveAll);
+                this.ApplicationClassOpenCretReport = null;
                 return null;
             }
         }
@@ -102,12 +104,12 @@ namespace AccessHelper
          [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void KillAccessProcesses()
         {
-            // This ends every process named MSAccess on the machine, not only the two instances
-            // held by this class, including any Access window the user has open.
+            // This ends the hidden processes named MSAccess, as the instances started here are; an
+            // Access window the user has open is visible and left running.
             foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcessesByName("MSAccess"))
             {
                 // Processes that have already exited are skipped before Kill is called.
-                if (!process.HasExited)
+                if (!process.HasExited && process.MainWindowHandle == IntPtr.Zero)
                 {
                     process.Kill();
                 }
@@ -125,6 +127,12 @@ namespace AccessHelper
             // without running the report.
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
             Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || reportt == null)
+            {
+                CloseOpenTestReport();
+                CloseOpenCretReport();
+                return false;
+            }
             foreach (Microsoft.Office.Interop.Access.Control ctrl in report.Controls)
             {
                 // Names are matched after trimming and upper-casing, so "txtName " matches
@@ -164,32 +172,44 @@ namespace AccessHelper
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
             Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
-            foreach (Microsoft.Office.Interop.Access.Control ctrl in report.Controls)
+            if (report == null || reportt == null)
             {
-                if (ctrl.Name.Trim().ToUpper() == para2.Trim().ToUpper())
+                CloseOpenTestReport();
+                CloseOpenCretReport();
+                return false;
+            }
+            try
+            {
+                foreach (Microsoft.Office.Interop.Access.Control ctrl in report.Controls)
                 {
-                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in reportt.Controls)
+                    if (ctrl.Name.Trim().ToUpper() == para2.Trim().ToUpper())
                     {
-
-                        if (ctrl2.Name.Trim().ToUpper() == para2.Trim().ToUpper())
+                        foreach (Microsoft.Office.Interop.Access.Control ctrl2 in reportt.Controls)
                         {
-                            // Captions are compared as text, case-sensitively.
-                            if (ctrl.GetType().GetProperty("Caption").GetValue(ctrl, null).ToString() == ctrl2.GetType().GetProperty("Caption").GetValue(ctrl2, null).ToString())
+
+                            if (ctrl2.Name.Trim().ToUpper() == para2.Trim().ToUpper())
                             {
-                                returnresult = true;
-                                break;
+                                // Captions are compared as text, case-sensitively.
+                                if (ctrl.GetType().GetProperty("Caption").GetValue(ctrl, null).ToString() == ctrl2.GetType().GetProperty("Caption").GetValue(ctrl2, null).ToString())
+                                {
+                                    returnresult = true;
+                                    break;
+                                }
                             }
                         }
                     }
-                }
-                // This stops the outer loop as soon as a matching pair has been found.
-                if (returnresult)
-                {
-                    break;
+                    // This stops the outer loop as soon as a matching pair has been found.
+                    if (returnresult)
+                    {
+                        break;
+                    }
                 }
             }
-            CloseOpenCretReport();
-            CloseOpenTestReport();
+            finally
+            {
+                CloseOpenCretReport();
+                CloseOpenTestReport();
+            }
             return returnresult;
         }
         //////////////////////////////////////
@@ -202,6 +222,12 @@ namespace AccessHelper
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
             Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || reportt == null)
+            {
+                CloseOpenTestReport();
+                CloseOpenCretReport();
+                return false;
+            }
             foreach (Microsoft.Office.Interop.Access.Control ctrl in report.Controls)
             {
                 if (ctrl.Name.Trim().ToUpper() == para2.Trim().ToUpper())
@@ -288,6 +314,7 @@ namespace AccessHelper
                     CloseOpenTestReport();
                 }
             }
+            CloseOpenTestReport();
             return returnresult;
         }
         //////////////////////////////////////
@@ -319,6 +346,12 @@ namespace AccessHelper
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
             Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || reportt == null)
+            {
+                CloseOpenTestReport();
+                CloseOpenCretReport();
+                return false;
+            }
             foreach (Microsoft.Office.Interop.Access.Control ctrl in report.Controls)
             {
                 if (ctrl.Name.Trim().ToUpper() == para2.Trim().ToUpper())
@@ -410,6 +443,12 @@ namespace AccessHelper
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
             Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || reportt == null)
+            {
+                CloseOpenTestReport();
+                CloseOpenCretReport();
+                return false;
+            }
             // Only PictureType of the two reports is compared.
             if (report.PictureType == reportt.PictureType)
             {
@@ -429,6 +468,12 @@ namespace AccessHelper
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
             Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || reportt == null)
+            {
+                CloseOpenTestReport();
+                CloseOpenCretReport();
+                return false;
+            }
             // Only LayoutForPrint of the two reports is compared.
             if (report.LayoutForPrint == reportt.LayoutForPrint)
             {
@@ -499,13 +544,15 @@ namespace AccessHelper
         public Boolean Report_ReportCount(string testObjPath, string cretObjPath, string para1)
         {
             Boolean returnresult = false;
-            Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-            // para1 is used both as the report name and as the expected count.
-            if (report.Count == int.Parse(para1))
+            ApplicationClass app = new ApplicationClass() { Visible = false, AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityForceDisable };
+            app.OpenCurrentDatabase(testObjPath, false, "");
+            // para1 is the expected number of reports in the database.
+            if (app.CurrentProject.AllReports.Count == int.Parse(para1))
             {
                 returnresult = true;
             }
-            CloseOpenTestReport();
+            app.CloseCurrentDatabase();
+            app.Quit(AcQuitOption.acQuitSaveAll);
             return returnresult;
         }
         //////////////////////////////////////
@@ -532,7 +579,7 @@ namespace AccessHelper
             app.CloseCurrentDatabase();
             // acQuitSaveAll saves open objects without prompting, so Quit never waits on a dialog.
             app.Quit(AcQuitOption.acQuitSaveAll);
-            // Ends every Access process after Quit, including any instance still left open.
+            // Ends the hidden Access processes after Quit, including any instance still left open.
             KillAccessProcesses();
             return returnresult;
         }
@@ -772,6 +819,12 @@ namespace AccessHelper
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
             Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || reportt == null)
+            {
+                CloseOpenTestReport();
+                CloseOpenCretReport();
+                return false;
+            }
             foreach (Microsoft.Office.Interop.Access.Control ctrl in report.Controls)
             {
                 // Names are trimmed but compared case-sensitively.
@@ -805,6 +858,12 @@ namespace AccessHelper
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
             Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || reportt == null)
+            {
+                CloseOpenTestReport();
+                CloseOpenCretReport();
+                return false;
+            }
             foreach (Microsoft.Office.Interop.Access.Control ctrl in report.Controls)
             {
                 if (ctrl.Name.Trim() == para2.Trim())
@@ -846,14 +905,14 @@ namespace AccessHelper
                     returnresult = true;
                 }
                 CloseOpenTestReport();
-                // Only the tested instance is closed explicitly. Ending all Access processes also
-                // ends the reference instance.
+                CloseOpenCretReport();
                 KillAccessProcesses();
                 return returnresult;
             }
             catch
             {
                 CloseOpenTestReport();
+                CloseOpenCretReport();
                 KillAccessProcesses();
                 return false;
             }
@@ -867,13 +926,14 @@ namespace AccessHelper
         public Boolean GetFeildContrAr(string testObjPath, string para1, string para2, string para3)
         {
             Boolean returnresult = false;
+            Microsoft.Office.Interop.Access.Dao.Database db = null;
             try
             {
                 // DAO opens the database file directly, without starting the Access user
                 // interface.
                 Microsoft.Office.Interop.Access.Dao.DBEngineClass dbe = new Microsoft.Office.Interop.Access.Dao.DBEngineClass();
                 // The database is opened shared and writable, with the default connect string.
-                Microsoft.Office.Interop.Access.Dao.Database db = dbe.OpenDatabase(testObjPath, false, false, Type.Missing);
+                db = dbe.OpenDatabase(testObjPath, false, false, Type.Missing);
                 // A missing table or field throws here, and the catch returns false.
                 Microsoft.Office.Interop.Access.Dao.Fields fields = db.TableDefs[para1].Fields;
                 Microsoft.Office.Interop.Access.Dao.Field f1 = fields[para2];
@@ -889,6 +949,7 @@ namespace AccessHelper
             }
             catch
             {
+                db?.Close();
                 return returnresult;
             }
         }

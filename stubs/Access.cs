@@ -215,6 +215,11 @@ namespace Microsoft.Office.Interop.Access
             this.items = items;
         }
 
+        public int Count
+        {
+            get { return items.Count; }
+        }
+
         public IEnumerator GetEnumerator()
         {
             return items.GetEnumerator();

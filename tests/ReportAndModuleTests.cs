@@ -10,7 +10,8 @@ namespace AccessHelper.Tests
         {
             Db db = Db.WithStudent("UPDATE MSysProperties SET Value = 10 WHERE ObjectId = 43 AND Name = 'FontSize'",
                 "UPDATE MSysProperties SET Value = 'Pupils' WHERE ObjectId = 45 AND Name = 'Caption'",
-                "UPDATE MSysProperties SET Value = 450 WHERE ObjectId = 41 AND Name = 'Height'");
+                "UPDATE MSysProperties SET Value = 450 WHERE ObjectId = 41 AND Name = 'Height'",
+                "DELETE FROM MSysObjects WHERE Id = 50");
 
             var (score, marks) = db.Grade(
                 "a.accdb,Report_ControlFontSize,StudentReport,txtName,12,,1,ControlFontSize",
@@ -26,7 +27,8 @@ namespace AccessHelper.Tests
                 "a.accdb,Report_ControlFontName,StudentReport,txtName,Arial,,1,ControlFontName",
                 "a.accdb,GetReportControlSpecialEffect,StudentReport,txtName,0,,1,SpecialEffect",
                 "a.accdb,Report_ReportExist,studentreport,,,,1,ReportExist",
-                "a.accdb,Report_ReportCount,2,,,,1,ReportCount",
+                "a.accdb,Report_ReportCount,1,,,,1,ReportCount",
+                "a.accdb,Report_ControlWidth,2,lblA,,,1,student lacks report",
                 "a.accdb,Report_ControlExist,StudentReport,chkActive,,,1,ControlExist",
                 "a.accdb,Report_ReportGroup,StudentReport,,,,1,ReportGroup",
                 "a.accdb,Report_ReportLayout,StudentReport,,,,1,ReportLayout",
@@ -42,8 +44,9 @@ namespace AccessHelper.Tests
                 "a.accdb,GetReportControlForeColor,StudentReport,txtName,255,,1,ForeColor",
                 "a.accdb,GetReportControlTextAlign,StudentReport,txtName,1,,1,TextAlign");
 
-            Assert.Equal(new[] { "ControlFontSize", "ReportHead", "ControlLabel" }, marks);
+            Assert.Equal(new[] { "ControlFontSize", "student lacks report", "ReportHead", "ControlLabel" }, marks);
             Assert.Equal(25, score);
+            Assert.Equal(0, db.OpenFiles());
         }
 
         [Fact]
@@ -87,6 +90,7 @@ namespace AccessHelper.Tests
                 "no group", "no macro", "macro not listed", "module case"
             }, marks);
             Assert.Equal(2, score);
+            Assert.Equal(0, db.OpenFiles());
         }
     }
 }
