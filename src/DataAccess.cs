@@ -23,6 +23,8 @@ namespace AccessHelper
             set
             {
                 _dataPath = value;
+                // The connection to the previous path is closed before it is replaced.
+                _connection?.Close();
                 // The connection string takes the password held at this moment, so SetPwd must
                 // come before DataPath for a new password to be used.
                 Connection = new OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + _dataPath + ";Jet OLEDB:Database Password=" + _pwd);
@@ -229,13 +231,19 @@ namespace AccessHelper
             Command.CommandText = sql;
             Command.CommandType = CommandType.Text;
             var dataReader = Command.ExecuteReader();
-            if (dataReader.Read())
+            try
             {
-                // The first column of the first row must be an integer, as in "select count(*)
-                // from T". No rows gives 0.
-                result = dataReader.GetInt32(0);
+                if (dataReader.Read())
+                {
+                    // The first column of the first row must be an integer, as in "select count(*)
+                    // from T". No rows gives 0.
+                    result = dataReader.GetInt32(0);
+                }
             }
-            dataReader.Close();
+            finally
+            {
+                dataReader.Close();
+            }
             return result;
         }
 
@@ -264,7 +272,7 @@ namespace AccessHelper
                 // In the OLE DB "Tables" schema, column 2 is the table name and column 3 is its
                 // type. Keeping "TABLE" leaves out views and system tables.
                 string type = dataRow[3].ToString();
-                if (type == "TABLE" && !list.Contains(type))
+                if (type == "TABLE" && !list.Contains(dataRow[2].ToString()))
                 {
                     list.Add(dataRow[2].ToString());
                 }

@@ -26,6 +26,10 @@ namespace AccessHelper
             }
             catch
             {
+                if (DataBase.Conn.State == 1)
+                {
+                    DataBase.Conn.Close();
+                }
                 return false;
             }
         }
@@ -35,7 +39,8 @@ namespace AccessHelper
         {
             var valueTestObj = GetPublicFieldValue(testObjPath, tableName, fieldName, fieldName2, fieldValue2);
             var valueCreateObj = GetPublicFieldValue(cretObjPath, tableName, fieldName, fieldName2, fieldValue2);
-            return valueTestObj.ToString() == valueCreateObj.ToString();
+            // null marks a field that is not there or a lookup that failed; it matches nothing.
+            return valueTestObj != null && valueCreateObj != null && valueTestObj.ToString() == valueCreateObj.ToString();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -92,7 +97,11 @@ namespace AccessHelper
 
             catch
             {
-                return "";
+                if (DataBase.Conn.State == 1)
+                {
+                    DataBase.Conn.Close();
+                }
+                return null;
             }
         }
 
@@ -127,6 +136,10 @@ namespace AccessHelper
 
             catch
             {
+                if (DataBase.Conn.State == 1)
+                {
+                    DataBase.Conn.Close();
+                }
                 return "";
             }
         }
@@ -179,6 +192,10 @@ namespace AccessHelper
 
             catch
             {
+                if (DataBase.Conn.State == 1)
+                {
+                    DataBase.Conn.Close();
+                }
                 return -1;
             }
         }

@@ -113,6 +113,8 @@ namespace AccessHelper
                     }
                     if (def.Properties.Count == num)
                     {
+                        database2.Close();
+                        database.Close();
                         return true;
                     }
                 }
@@ -206,6 +208,10 @@ namespace AccessHelper
             }
             catch
             {
+                if (DataBase.Conn.State == 1)
+                {
+                    DataBase.Conn.Close();
+                }
                 return null;
             }
         }
@@ -234,7 +240,7 @@ namespace AccessHelper
                                 // The column names are compared as sets. The counts must be equal
                                 // and every reference name must appear in the test list, so {A,B}
                                 // against {B,A} matches.
-                                if (((list.Count == list2.Count) && (list != null)) && (list2 != null))
+                                if (((list != null) && (list2 != null)) && (list.Count == list2.Count))
                                 {
                                     int num = 0;
                                     foreach (string str in list)
@@ -316,7 +322,7 @@ namespace AccessHelper
                             if (def2.Name.Trim() == para1.Trim())
                             {
                                 List<string> list2 = CopyRecordset(testObjPath, def2.SQL.Replace(" WHERE " + para2 + " LIKE ", para3));
-                                if (((list.Count == list2.Count) && (list != null)) && (list2 != null))
+                                if (((list != null) && (list2 != null)) && (list.Count == list2.Count))
                                 {
                                     int num = 0;
                                     foreach (string str in list)
@@ -494,6 +500,7 @@ namespace AccessHelper
                     // the column count when run, the field count and the SQL pattern.
                     if (((((def.Fields.Count == num2) && flag2) && (View_QueryDefEque_Property(testObjPath, cretObjPath, para1) && (num6 == num5))) && (num3 == num4)) && isMatch)
                     {
+                        database.Close();
                         return true;
                     }
                 }
@@ -547,10 +554,10 @@ namespace AccessHelper
                             }
                         }
                     }
+                    database2.Close();
                     // Stop searching once a matching pair is found.
                     if (isMatch)
                     {
-                        database2.Close();
                         break;
                     }
                 }
@@ -684,33 +691,33 @@ namespace AccessHelper
                         }
                         database2.Close();
                     }
-                }
-                foreach (Parameter parameter in def.Parameters)
-                {
-                    Microsoft.Office.Interop.Access.Dao.Database database3 = DataBase.OpenDatabase(testObjPath, false, false, null);
-                    foreach (QueryDef def3 in database3.QueryDefs)
+                    foreach (Parameter parameter in def.Parameters)
                     {
-                        if (def3.Name.Trim().ToUpper() == para1.Trim().ToUpper())
+                        Microsoft.Office.Interop.Access.Dao.Database database3 = DataBase.OpenDatabase(testObjPath, false, false, null);
+                        foreach (QueryDef def3 in database3.QueryDefs)
                         {
-                            foreach (Parameter parameter2 in def3.Parameters)
+                            if (def3.Name.Trim().ToUpper() == para1.Trim().ToUpper())
                             {
-                                // Parameters are paired by name only.
-                                if (parameter.Name == parameter2.Name)
+                                foreach (Parameter parameter2 in def3.Parameters)
                                 {
-                                    num3++;
+                                    // Parameters are paired by name only.
+                                    if (parameter.Name == parameter2.Name)
+                                    {
+                                        num3++;
+                                    }
                                 }
                             }
                         }
+                        database3.Close();
                     }
-                    database3.Close();
-                }
-                if (def.Parameters.Count != num3)
-                {
-                    flag3 = false;
-                }
-                if (((((def.Fields.Count == num4) && flag3) && (num5 == num6)) && (num == num2)) && flag2)
-                {
-                    flag = true;
+                    if (def.Parameters.Count != num3)
+                    {
+                        flag3 = false;
+                    }
+                    if (((((def.Fields.Count == num4) && flag3) && (num5 == num6)) && (num == num2)) && flag2)
+                    {
+                        flag = true;
+                    }
                 }
             }
             database.Close();
@@ -722,9 +729,11 @@ namespace AccessHelper
         {
             OleDbConnection connection = new OleDbConnection(string.Format(DataBase.StrOleDb, testObjPath));
             connection.Open();
-            // ExecuteNonQuery runs the statement, so an action query really changes the file at
-            // testObjPath. The result is the affected-row count the provider reports.
-            int num = new OleDbCommand(para, connection).ExecuteNonQuery();
+            // The statement runs in a transaction that is rolled back, so an action query leaves the
+            // file at testObjPath as it was. The result is the number of rows the statement returns.
+            OleDbTransaction transaction = connection.BeginTransaction();
+            int num = new OleDbDataAdapter(new OleDbCommand(para, connection, transaction)).Fill(new DataTable());
+            transaction.Rollback();
             connection.Close();
             return num;
         }
@@ -738,7 +747,8 @@ namespace AccessHelper
             {
                 if (field2.Name.Trim() == para.Trim())
                 {
-                    foreach (QueryDef field in DataBase.OpenDatabase(cretObjPath, false, false, null).QueryDefs)
+                    Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, false, null);
+                    foreach (QueryDef field in database2.QueryDefs)
                     {
                         if (field.Name.Trim() == para.Trim())
                         {
@@ -751,6 +761,7 @@ namespace AccessHelper
                             }
                         }
                     }
+                    database2.Close();
                 }
             }
             database.Close();
@@ -781,6 +792,7 @@ namespace AccessHelper
                     // Semicolons in para2 become commas before it is run. For example, "SELECT
                     // Name;Price FROM T" becomes "SELECT Name,Price FROM T".
                     table = this._ace.GetDataTableForAce(para2.Replace(';', ','), "");
+                    this._ace.Connection.Close();
                 }
             }
             database.Close();
@@ -800,6 +812,7 @@ namespace AccessHelper
                     {
                     }
                     table2 = this._ace.GetDataTableForAce(para2.Replace(';', ','), "");
+                    this._ace.Connection.Close();
                 }
             }
             database2.Close();

@@ -37,6 +37,11 @@ namespace System.Data.OleDb
             Sqlite = null;
         }
 
+        public OleDbTransaction BeginTransaction()
+        {
+            return new OleDbTransaction(Sqlite.BeginTransaction());
+        }
+
         public void Dispose()
         {
             Close();
@@ -55,6 +60,21 @@ namespace System.Data.OleDb
                 table.Rows.Add(null, null, name, "TABLE");
             }
             return table;
+        }
+    }
+
+    public sealed class OleDbTransaction
+    {
+        internal readonly SqliteTransaction Sqlite;
+
+        internal OleDbTransaction(SqliteTransaction transaction)
+        {
+            Sqlite = transaction;
+        }
+
+        public void Rollback()
+        {
+            Sqlite.Rollback();
         }
     }
 
@@ -86,6 +106,13 @@ namespace System.Data.OleDb
             CommandText = cmdText;
             Connection = connection;
         }
+
+        public OleDbCommand(string cmdText, OleDbConnection connection, OleDbTransaction transaction) : this(cmdText, connection)
+        {
+            Transaction = transaction;
+        }
+
+        public OleDbTransaction Transaction { get; set; }
 
         public OleDbConnection Connection { get; set; }
 
@@ -122,6 +149,7 @@ namespace System.Data.OleDb
             }
             SqliteCommand command = Connection.Sqlite.CreateCommand();
             command.CommandText = text.ToString();
+            command.Transaction = Transaction?.Sqlite;
             for (int i = 0; i < Parameters.Count; i++)
             {
                 command.Parameters.AddWithValue(i < positions ? "?" + (i + 1) : Parameters[i].ParameterName, Parameters[i].Value ?? DBNull.Value);

@@ -31,6 +31,7 @@ namespace AccessHelper.Tests
 
             Assert.Equal(new[] { "RecordCompare changed", "FieldValueCompare changed", "SqlFindEqut" }, marks);
             Assert.Equal(8, score);
+            Assert.Equal(0, db.OpenFiles());
         }
 
         [Fact]
@@ -53,6 +54,7 @@ namespace AccessHelper.Tests
 
             Assert.Equal(new[] { "QueryDefEque changed", "ViewCmdCompare2 changed" }, marks);
             Assert.Equal(9, score);
+            Assert.Equal(0, db.OpenFiles());
         }
 
         [Fact]
@@ -70,13 +72,15 @@ namespace AccessHelper.Tests
                 "a.accdb,Record_RecordCompare,Linked,,,,1,other row order",
                 "a.accdb,View_QueryDefEque,ClassRoster,,,,1,query student lacks",
                 "a.accdb,View_ViewCmdCompare,NoSuchQuery,,,,1,query neither has",
+                "a.accdb,View_ViewQueryDefsCompareByWhere,NameSearch,Name,WHERE,,1,where fails",
                 "missing.accdb,Record_RecordCompare,Classes,,,,1,no file",
                 "missing.accdb,Record_RecordCompare222,Classes,,,,1,no file 222",
                 "missing.accdb,View_ViewExsit,TopStudents,,,,1,no file query",
                 "a.accdb,UpdateAfterCheck,AddClass,SELECT Title FROM Classes ORDER BY Title,,,1,action query");
 
-            Assert.Equal(new[] { "bad column", "bad table", "empty sql", "query student lacks", "no file", "no file 222", "no file query" }, marks);
+            Assert.Equal(new[] { "bad column", "bad table", "empty sql", "query student lacks", "where fails", "no file", "no file 222", "no file query" }, marks);
             Assert.Equal(3, score);
+            Assert.Equal(0, db.OpenFiles());
             // The action query ran on the student's file.
             Assert.Equal(3, new RecordModule().GetTableRecordCount(db.Student("a.accdb"), "Classes"));
         }
@@ -87,7 +91,8 @@ namespace AccessHelper.Tests
             var db = new Db();
             string reference = Db.Make(db.Reference("a.accdb"), "reference.sql");
             string student = Db.Make(db.Student("a.accdb"), "reference.sql",
-                "DELETE FROM MSysObjects WHERE Id = 9", "DELETE FROM MSysObjects WHERE Name = 'NameSearch'");
+                "DELETE FROM MSysObjects WHERE Id = 9", "DELETE FROM MSysObjects WHERE Name = 'NameSearch'",
+                "UPDATE Students SET Score = 0 WHERE Name = 'Ben'");
             var views = new ViewModule();
             var records = new RecordModule();
 
@@ -95,17 +100,23 @@ namespace AccessHelper.Tests
             Assert.False(views.View_ViewQueryDefsCompare(reference, reference, "TopStudents", "score > 90"));
             Assert.False(views.View_ViewQueryDefsCompare(student, reference, "TopStudents", ""));
             Assert.True(views.ViewQueryDefsCompare(reference, reference, "TopStudents", ""));
+            Assert.True(views.ViewQueryDefsCompare(reference, reference, "ClassRoster", ""));
             Assert.False(views.ViewQueryDefsCompare(student, reference, "TopStudents", ""));
             Assert.True(views.ViewCmdCompare(student, reference, "ClassRoster"));
             Assert.True(views.ViewQueryDefsCompareProperty(student, reference, "TopStudents"));
             Assert.False(views.ViewQueryDefsCompareProperty(student, reference, "NameSearch"));
             Assert.True(views.ViewInsertQueryDefsCompare(student, reference, "TopStudents"));
             Assert.Equal(2, views.View_ViewQueryRecordcount(student, "SELECT * FROM Students WHERE Score > 80"));
-            Assert.Equal(1, views.ViewQueryRecordCount(student, "UPDATE Students SET Score = 0 WHERE Name = 'Ben'"));
+            Assert.Equal(2, views.ViewQueryRecordCount(student, "SELECT * FROM Students WHERE Score > 80"));
+            Assert.Equal(0, views.ViewQueryRecordCount(student, "DELETE FROM Students"));
+            Assert.False(records.Record_FieldValueCompare(student, reference, "Students", "Nope", "Name", "Aiko"));
+            Assert.False(records.Record_FieldValueCompare(student, reference, "Nowhere", "Score", "Name", "Aiko"));
             Assert.False(records.RecordCompare(student, reference, "Students"));
             Assert.True(records.RecordCompare(student, reference, "Classes"));
             Assert.Equal(3, records.GetTableRecordCount(student, "Students"));
             Assert.Equal(-1, records.GetTableRecordCount(student, "Nowhere"));
+            Assert.Equal("", records.GetTableRecordString(student, "Nowhere", "Name"));
+            Assert.Equal(0, db.OpenFiles());
         }
 
         [Fact]
