@@ -176,7 +176,8 @@ namespace AccessHelper
                     continue;
                 }
 
-                foreach (Property crpProperty in DataBase.OpenDatabase(cretObjPath).TableDefs[tableName].Fields[feildName].Properties)
+                Database crpDbs = DataBase.OpenDatabase(cretObjPath);
+                foreach (Property crpProperty in crpDbs.TableDefs[tableName].Fields[feildName].Properties)
                 {
                     if (crpProperty.Name != AppResources.PropertyNameLookup.vTWmBhwbcG(2766))
                     {
@@ -192,6 +193,7 @@ namespace AccessHelper
                         break;
                     }
                 }
+                crpDbs.Close();
 
                 if (result)
                 {
@@ -229,7 +231,8 @@ namespace AccessHelper
                     continue;
                 }
 
-                foreach (Property crpProperty in DataBase.OpenDatabase(cretObjPath).TableDefs[tableName].Fields[feildName].Properties)
+                Database crpDbs = DataBase.OpenDatabase(cretObjPath);
+                foreach (Property crpProperty in crpDbs.TableDefs[tableName].Fields[feildName].Properties)
                 {
                     if (crpProperty.Name != AppResources.PropertyNameLookup.vTWmBhwbcG(2798))
                     {
@@ -243,6 +246,7 @@ namespace AccessHelper
                         break;
                     }
                 }
+                crpDbs.Close();
 
                 if (result)
                 {
@@ -411,11 +415,13 @@ namespace AccessHelper
         public bool TableFeildTitle(string testObjPath, string tableName, string fieldName, string descriptionTxt)
         {
             bool result = false;
+            Database objTargetDbs = null;
             try
             {
-                Database objTargetDbs = DataBase.OpenDatabase(testObjPath);
+                objTargetDbs = DataBase.OpenDatabase(testObjPath);
                 if (FindTableExsit(objTargetDbs, tableName) == false)
                 {
+                    objTargetDbs.Close();
                     return false;
                 }
 
@@ -434,6 +440,7 @@ namespace AccessHelper
             }
             catch
             {
+                objTargetDbs?.Close();
             }
 
             return result;
@@ -775,6 +782,9 @@ namespace AccessHelper
                             continue;
                         }
 
+                        // GetTables opens a new connection for the reference, so the student's is
+                        // kept and put back once the reference has been read.
+                        ADODB.Connection targetConnection = acApp;
                         foreach (Table acCrpTable in GetTables(cretObjPath))
                         {
                             if (acCrpTable.Name.ToLower() != para1.ToLower())
@@ -804,6 +814,8 @@ namespace AccessHelper
                                 break;
                             }
                         }
+                        acApp.Close();
+                        acApp = targetConnection;
                         if (result)
                         {
                             break;
@@ -977,14 +989,14 @@ namespace AccessHelper
                 }
 
                 TableDef t1 = db1.TableDefs[fieldName];
-                if (t1.Properties.Count < 42)
+                if (t1.Properties.Count <= 42)
                 {
                     db1.Close();
                     return false;
                 }
                 Database db2 = DataBase.OpenDatabase(cretObjPath);
                 TableDef t2 = db2.TableDefs[fieldName];
-                if (t2.Properties.Count < 42)
+                if (t2.Properties.Count <= 42)
                 {
                     db1.Close();
                     db2.Close();
@@ -1470,7 +1482,10 @@ namespace AccessHelper
         public bool Table_SplitTable(string testObjPath, string cretObjPath, string table1, string table2)
         {
             Tables targetTables = GetTables(testObjPath);
+            // Later GetTables calls open new connections, so these two are kept to be closed.
+            ADODB.Connection targetConnection = acApp;
             Tables crpTables = GetTables(cretObjPath);
+            ADODB.Connection crpConnection = acApp;
             bool result = false;
             List<string> pList = new List<string>();
             List<string> cList = new List<string>();
@@ -1566,6 +1581,8 @@ namespace AccessHelper
             {
                 acApp.Close();
             }
+            targetConnection.Close();
+            crpConnection.Close();
 
             // Both halves of the split must pass.
             return result & result2;
@@ -1759,6 +1776,7 @@ namespace AccessHelper
             Database CrpDb = DataBase.OpenDatabase(cretObjPath);
             if (FindTableExsit(CrpDb, tableName) == false)
             {
+                targetDb.Close();
                 CrpDb.Close();
                 return false;
             }
@@ -1825,6 +1843,7 @@ namespace AccessHelper
             Database CrpDb = DataBase.OpenDatabase(cretObjPath);
             if (FindTableExsit(CrpDb, tableName) == false)
             {
+                targetDb.Close();
                 CrpDb.Close();
                 return false;
             }
@@ -1952,7 +1971,13 @@ namespace AccessHelper
         public bool Table_TableExsit(string testObjPath, string tableName)
         {
             bool result = false;
-            foreach (_Table acTable in GetTables(testObjPath))
+            Tables tables = GetTables(testObjPath);
+            // A file that is missing or does not open has no tables.
+            if (tables == null)
+            {
+                return false;
+            }
+            foreach (_Table acTable in tables)
             {
                 // The name is trimmed and matched ignoring case.
                 if (acTable.Name.ToLower() != tableName.Trim().ToLower())
@@ -2045,6 +2070,8 @@ namespace AccessHelper
         public bool Table_ColumnCompare(string testObjPath, string cretObjPath, string tableName)
         {
             Tables target = GetTables(testObjPath);
+            // The next GetTables opens a new connection, so the student's is kept to be closed.
+            ADODB.Connection targetConnection = acApp;
             List<string> targetList = new List<string>();
             Tables CrpTables = GetTables(cretObjPath);
             List<string> CrpList = new List<string>();
@@ -2107,6 +2134,7 @@ namespace AccessHelper
             {
                 acApp.Close();
             }
+            targetConnection.Close();
 
 
             return result;
@@ -2317,6 +2345,9 @@ namespace AccessHelper
                     // The reference catalog is opened only once the student column has been found,
                     // and it is searched for the same table name and the same trimmed,
                     // case-insensitive column name.
+                    // GetTables opens a new connection for the reference, so the student's is kept
+                    // and put back once the reference has been read.
+                    ADODB.Connection targetConnection = acApp;
                     Tables cbTable = GetTables(cbPath);
                     foreach (Table cTable in cbTable)
                     {
@@ -2348,6 +2379,8 @@ namespace AccessHelper
                         }
 
                     }
+                    acApp.Close();
+                    acApp = targetConnection;
                     if (result)
                     {
                         break;
@@ -2554,6 +2587,7 @@ namespace AccessHelper
                 }
 
                 db1.Close();
+                db2.Close();
                 return result;
             }
             catch 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime;
 using AccessHelper;
 using Microsoft.Data.Sqlite;
 using Xunit;
@@ -84,7 +85,13 @@ namespace AccessHelper.Tests
             File.WriteAllLines(key, keyLines);
             File.Delete(result);
             GeneralModule.TestDir = TestDir;
+            // No collection while grading, so a database left open is still open when counted.
+            GC.TryStartNoGCRegion(200000000);
             int score = new GeneralModule().AccessEnter(TopicDir, key, result);
+            if (GCSettings.LatencyMode == GCLatencyMode.NoGCRegion)
+            {
+                GC.EndNoGCRegion();
+            }
             return (score, File.Exists(result) ? File.ReadAllLines(result) : new string[0]);
         }
     }

@@ -63,6 +63,7 @@ namespace AccessHelper.Tests
 
             Assert.Equal(new[] { "TableExsit missing", "FieldCompare", "ColumnShow22", "ColumnWidth" }, marks);
             Assert.Equal(40, score);
+            Assert.Equal(0, db.OpenFiles());
         }
 
         [Fact]
@@ -73,7 +74,8 @@ namespace AccessHelper.Tests
                 "DROP TABLE Classes",
                 "CREATE TABLE Classes (ClassId LONG, Title TEXT(30) PRIMARY KEY, Room SHORT)",
                 "DELETE FROM MSysObjects WHERE Name = 'ClassesStudents'",
-                "DELETE FROM MSysProperties WHERE ObjectId = 2 AND Name = 'DatasheetFontName'");
+                "DELETE FROM MSysProperties WHERE ObjectId = 2 AND Name = 'DatasheetFontName'",
+                "CREATE TABLE Extra (Id LONG)");
 
             var (score, marks) = db.Grade(
                 "a.accdb,Table_TableExsit, students ,,,,1,trimmed any case",
@@ -84,6 +86,8 @@ namespace AccessHelper.Tests
                 "a.accdb,Table_FieldDefSizeCompare,Students,Born,,,1,size student lacks",
                 "a.accdb,Table_FieldDefSizeCompare,Students,Name,,,1,size",
                 "a.accdb,Table_FieldCompare,Teachers,,,,1,no table",
+                "a.accdb,Table_FieldCompare,Extra,,,,1,reference lacks table",
+                "a.accdb,Table_FieldCompareOrder,Extra,,,,1,order reference lacks table",
                 "a.accdb,Table_DatasheetFontName,Students,,,,1,font one side",
                 "a.accdb,Table_FieldDefaultValue,Students,Score,,,1,default neither side",
                 "a.accdb,Table_KeyCompare,Classes,,,,1,other key",
@@ -94,9 +98,11 @@ namespace AccessHelper.Tests
             Assert.Equal(new[]
             {
                 "table case", "type student lacks", "type reference lacks", "size student lacks", "no table",
+                "reference lacks table", "order reference lacks table",
                 "font one side", "default neither side", "other key", "split other key", "no relation"
             }, marks);
             Assert.Equal(4, score);
+            Assert.Equal(0, db.OpenFiles());
         }
 
         [Fact]
@@ -114,6 +120,7 @@ namespace AccessHelper.Tests
             Assert.False(tables.Table_LinkExsit(path, "Linked", "Label"));
             Assert.Equal(6, tables.Table_GetTableFieldConut(path, "Students"));
             Assert.Equal(0, tables.Table_GetTableFieldConut(path, "Teachers"));
+            Assert.False(tables.Table_TableExsit(db.Student("a.accdb"), "Students"));
         }
     }
 }
