@@ -563,7 +563,7 @@ namespace AccessHelper
         public Boolean Report_ReportExist(string testObjPath, string cretObjPath, string para1)
         {
             Boolean returnresult = false;
-            ApplicationClass app = new ApplicationClass();
+            ApplicationClass app = new ApplicationClass() { Visible = false, AutomationSecurity = MsoAutomationSecurity.msoAutomationSecurityForceDisable };
             app.OpenCurrentDatabase(testObjPath, false, "");
             // AllReports lists every saved report without opening it, so presence is checked
             // without loading any report design.
