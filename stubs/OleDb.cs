@@ -112,7 +112,7 @@ namespace System.Data.OleDb
             Transaction = transaction;
         }
 
-        public OleDbTransaction Transaction { get; set; }
+        internal OleDbTransaction Transaction;
 
         public OleDbConnection Connection { get; set; }
 
