@@ -13,10 +13,5 @@ namespace AppResources
         {
             throw new NotSupportedException("Hidden string " + id + " is not in this source.");
         }
-
-        public static string vTWmBhwbcG(int id)
-        {
-            return GetString(id);
-        }
     }
 }

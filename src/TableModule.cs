@@ -171,7 +171,7 @@ namespace AccessHelper
             // false.
             foreach (Property property in objTargetTableDef.Fields[feildName].Properties)
             {
-                if (property.Name != AppResources.PropertyNameLookup.vTWmBhwbcG(2766))
+                if (property.Name != AppResources.PropertyNameLookup.GetString(2766))
                 {
                     continue;
                 }
@@ -179,15 +179,15 @@ namespace AccessHelper
                 Database crpDbs = DataBase.OpenDatabase(cretObjPath);
                 foreach (Property crpProperty in crpDbs.TableDefs[tableName].Fields[feildName].Properties)
                 {
-                    if (crpProperty.Name != AppResources.PropertyNameLookup.vTWmBhwbcG(2766))
+                    if (crpProperty.Name != AppResources.PropertyNameLookup.GetString(2766))
                     {
                         continue;
                     }
 
                     // Before comparing, every "*" and every occurrence of lookup entry 2704 are
                     // removed from both values. So "*abc*" and "abc" count as equal.
-                    if ((property.Value).ToString().Replace("*", "").Replace(AppResources.PropertyNameLookup.vTWmBhwbcG(2704), "") ==
-                        (crpProperty.Value).ToString().Replace("*", "").Replace(AppResources.PropertyNameLookup.vTWmBhwbcG(2704), ""))
+                    if ((property.Value).ToString().Replace("*", "").Replace(AppResources.PropertyNameLookup.GetString(2704), "") ==
+                        (crpProperty.Value).ToString().Replace("*", "").Replace(AppResources.PropertyNameLookup.GetString(2704), ""))
                     {
                         result = true;
                         break;
@@ -226,7 +226,7 @@ namespace AccessHelper
 
             foreach (Property property in objTargetTableDef.Fields[feildName].Properties)
             {
-                if (property.Name != AppResources.PropertyNameLookup.vTWmBhwbcG(2798))
+                if (property.Name != AppResources.PropertyNameLookup.GetString(2798))
                 {
                     continue;
                 }
@@ -234,7 +234,7 @@ namespace AccessHelper
                 Database crpDbs = DataBase.OpenDatabase(cretObjPath);
                 foreach (Property crpProperty in crpDbs.TableDefs[tableName].Fields[feildName].Properties)
                 {
-                    if (crpProperty.Name != AppResources.PropertyNameLookup.vTWmBhwbcG(2798))
+                    if (crpProperty.Name != AppResources.PropertyNameLookup.GetString(2798))
                     {
                         continue;
                     }
@@ -275,7 +275,7 @@ namespace AccessHelper
 
             foreach (Property property in objTargetTableDef.Fields[feildName].Properties)
             {
-                if (property.Name != AppResources.PropertyNameLookup.vTWmBhwbcG(2728))
+                if (property.Name != AppResources.PropertyNameLookup.GetString(2728))
                 {
                     continue;
                 }
@@ -283,15 +283,15 @@ namespace AccessHelper
                 Database objCrpDbs = DataBase.OpenDatabase(crpath);
                 foreach (Property crpProperty in objCrpDbs.TableDefs[tableName].Fields[feildName].Properties)
                 {
-                    if (crpProperty.Name != AppResources.PropertyNameLookup.vTWmBhwbcG(2728))
+                    if (crpProperty.Name != AppResources.PropertyNameLookup.GetString(2728))
                     {
                         continue;
                     }
 
                     // Same stripping as the description check, but lower-cased first, so "*Short
                     // Date*" and "short date" count as equal.
-                    if ((property.Value).ToString().ToLower().Replace("*", "").Replace(AppResources.PropertyNameLookup.vTWmBhwbcG(2704), "") ==
-                        (crpProperty.Value).ToString().ToLower().Replace("*", "").Replace(AppResources.PropertyNameLookup.vTWmBhwbcG(2704), ""))
+                    if ((property.Value).ToString().ToLower().Replace("*", "").Replace(AppResources.PropertyNameLookup.GetString(2704), "") ==
+                        (crpProperty.Value).ToString().ToLower().Replace("*", "").Replace(AppResources.PropertyNameLookup.GetString(2704), ""))
                     {
                         result = true;
                         break;
@@ -334,13 +334,13 @@ namespace AccessHelper
                 // A non-empty descriptionTxt gives the expected boolean directly. It is true when
                 // the text equals lookup entry 2722 exactly, or when its lower-cased form equals
                 // entry 2710; any other text expects false.
-                bool expected = descriptionTxt == AppResources.PropertyNameLookup.vTWmBhwbcG(2722) ||
-                                descriptionTxt.ToLower() == AppResources.PropertyNameLookup.vTWmBhwbcG(2710);
+                bool expected = descriptionTxt == AppResources.PropertyNameLookup.GetString(2722) ||
+                                descriptionTxt.ToLower() == AppResources.PropertyNameLookup.GetString(2710);
                 foreach (Property property in properties)
                 {
                     // Convert.ToBoolean throws on a value it cannot convert; this method has no
                     // catch, so that error reaches the caller.
-                    if (property.Name == AppResources.PropertyNameLookup.vTWmBhwbcG(2822) && Convert.ToBoolean(property.Value) == expected)
+                    if (property.Name == AppResources.PropertyNameLookup.GetString(2822) && Convert.ToBoolean(property.Value) == expected)
                     {
                         result = true;
                         break;
@@ -353,12 +353,12 @@ namespace AccessHelper
                 // property, compared as text.
                 foreach (Property property in properties)
                 {
-                    if (property.Name == AppResources.PropertyNameLookup.vTWmBhwbcG(2822))
+                    if (property.Name == AppResources.PropertyNameLookup.GetString(2822))
                     {
                         Database objCrpDbs = DataBase.OpenDatabase(crpath);
                         foreach (Property crpProperty in objCrpDbs.TableDefs[tableName].Fields[fieldName].Properties)
                         {
-                            if (crpProperty.Name == AppResources.PropertyNameLookup.vTWmBhwbcG(2822) && (property.Value).ToString() == (crpProperty.Value).ToString())
+                            if (crpProperty.Name == AppResources.PropertyNameLookup.GetString(2822) && (property.Value).ToString() == (crpProperty.Value).ToString())
                             {
                                 result = true;
                                 break;
@@ -429,7 +429,7 @@ namespace AccessHelper
                 foreach (Property property in objTargetDbs.TableDefs[tableName].Fields[fieldName].Properties)
                 {
                     // The property named by lookup entry 282 must equal descriptionTxt exactly.
-                    if (property.Name == AppResources.PropertyNameLookup.vTWmBhwbcG(282) && (property.Value).ToString() == descriptionTxt)
+                    if (property.Name == AppResources.PropertyNameLookup.GetString(282) && (property.Value).ToString() == descriptionTxt)
                     {
                         result = true;
                         break;
@@ -462,7 +462,7 @@ namespace AccessHelper
                 // Uses the same property and exact match as TableFeildTitle.
                 foreach (Property property in objTargetDbs.TableDefs[tableName].Fields[fieldName].Properties)
                 {
-                    if (property.Name == AppResources.PropertyNameLookup.vTWmBhwbcG(282) && (property.Value).ToString() == descriptionTxt)
+                    if (property.Name == AppResources.PropertyNameLookup.GetString(282) && (property.Value).ToString() == descriptionTxt)
                     {
                         result = true;
                         break;
@@ -505,7 +505,7 @@ namespace AccessHelper
 
             foreach (Property p1 in db1.TableDefs[tableName].Properties)
             {
-                if (p1.Name != AppResources.PropertyNameLookup.vTWmBhwbcG(2884))
+                if (p1.Name != AppResources.PropertyNameLookup.GetString(2884))
                 {
                     continue;
                 }
@@ -529,7 +529,7 @@ namespace AccessHelper
             Database db1 = DataBase.OpenDatabase(testObjPath);
             foreach (Property p1 in db1.TableDefs[tableName].Properties)
             {
-                if (p1.Name == AppResources.PropertyNameLookup.vTWmBhwbcG(2914))
+                if (p1.Name == AppResources.PropertyNameLookup.GetString(2914))
                 {
                     result = (p1.Value).ToString();
                     break;
