@@ -17,10 +17,10 @@ namespace AccessHelper
     /// </summary>
     public sealed class TableModule
     {
-        readonly DataAccess _svn;
+        readonly DataAccess _dataAccess;
         private ADODB.Connection acApp;
         private Tables targetTables;
-        private readonly ViewModule _vmi;
+        private readonly ViewModule _viewModule;
 
         #region Method:private Tables GetTables ...
         /// <summary>
@@ -115,7 +115,7 @@ namespace AccessHelper
             {
                 // Columns[0] throws for a table with no columns, and the catch turns that into
                 // false. Both the table name and the column name are trimmed first.
-                if (table.Type == Constant.TableStr && table.Name == info.Trim() && ((_Column)table.Columns[0]).Name == sInfo.Trim())
+                if (table.Type == Constant.TableStr && table.Name == info.Trim() && table.Columns[0].Name == sInfo.Trim())
                 {
                     return true;
                 }
@@ -569,7 +569,7 @@ namespace AccessHelper
             {
                 // A link counts as present when a table of the table type has the name para1 and
                 // its first column is named para2.
-                if (table.Type == Constant.TableStr && table.Name == para1 && ((_Column)table.Columns[0]).Name == para2)
+                if (table.Type == Constant.TableStr && table.Name == para1 && table.Columns[0].Name == para2)
                 {
                     result = true;
                 }
@@ -929,9 +929,9 @@ namespace AccessHelper
 
                 TableDef objTargetTableDef = objTargetDbs.TableDefs[tablename];
                 List<string> tableNamelist = new List<string>();
-                foreach (Property pertry1 in objTargetTableDef.Properties)
+                foreach (Property property in objTargetTableDef.Properties)
                 {
-                    tableNamelist.Add(pertry1.Name);
+                    tableNamelist.Add(property.Name);
                 }
 
                 if (!tableNamelist.Contains("Description"))
@@ -944,9 +944,9 @@ namespace AccessHelper
                 TableDef objCrpTableDef = objCrpDbs.TableDefs[tablename];
 
                 tableNamelist.Clear();
-                foreach (Property pertry1 in objCrpTableDef.Properties)
+                foreach (Property property in objCrpTableDef.Properties)
                 {
-                    tableNamelist.Add(pertry1.Name);
+                    tableNamelist.Add(property.Name);
                 }
 
                 if (!tableNamelist.Contains("Description"))
@@ -1404,9 +1404,9 @@ namespace AccessHelper
             {
                 return false;
             }
-            RecordModule crl = new RecordModule();
+            RecordModule recordModule = new RecordModule();
             // RecordModule does the row-level comparison of the two tables.
-            return crl.RecordCompare(testObjPath, cretObjPath, tableName);
+            return recordModule.RecordCompare(testObjPath, cretObjPath, tableName);
         }
         #endregion
 
@@ -1450,7 +1450,7 @@ namespace AccessHelper
         {
             // The WHERE keyword and a space come before para1, e.g. "Age > 60". The check passes
             // when no rows match.
-            return _vmi.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1) == 0;
+            return _viewModule.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1) == 0;
         }
         #endregion
 
@@ -1458,7 +1458,7 @@ namespace AccessHelper
         public bool Table_SqlFindExist(string testObjPath, string table1, string para1, string para2)
         {
             // Same query shape as Table_Where. The check passes when at least one row matches.
-            return _vmi.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1) > 0;
+            return _viewModule.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1) > 0;
         }
         #endregion
 
@@ -1467,10 +1467,10 @@ namespace AccessHelper
         {
             // Runs the same filtered count against both files. The check passes when both counts
             // are equal, including when both are zero.
-            int crpNum = _vmi.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1);
+            int targetNum = _viewModule.View_ViewQueryRecordcount(testObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1);
 
-            int tarNum = _vmi.View_ViewQueryRecordcount(cretObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1);
-            return crpNum == tarNum;
+            int crpNum = _viewModule.View_ViewQueryRecordcount(cretObjPath, @"SELECT * FROM " + table1 + @" WHERE " + para1);
+            return targetNum == crpNum;
         }
         #endregion
 
@@ -1649,7 +1649,7 @@ namespace AccessHelper
                     }
 
                     // For a multi-column key, only its first column is returned.
-                    result = ((_Column)index.Columns[0]).Name;
+                    result = index.Columns[0].Name;
                     break;
                 }
             }
@@ -1798,18 +1798,18 @@ namespace AccessHelper
 
             foreach (Field acField in crpTableDef.Fields)
             {
-                targetFList.Add(acField.Name);
+                crpFList.Add(acField.Name);
             }
 
             foreach (Field acField in targetTableDef.Fields)
             {
-                crpFList.Add(acField.Name);
+                targetFList.Add(acField.Name);
             }
 
-            foreach (string s1 in targetFList)
+            foreach (string s1 in crpFList)
             {
                 bool result = false;
-                foreach (string s2 in crpFList)
+                foreach (string s2 in targetFList)
                 {
                     if (s1.Equals(s2))
                     {
@@ -1863,12 +1863,12 @@ namespace AccessHelper
 
             foreach (Field acField in crpTableDef.Fields)
             {
-                targetFList.Add(acField.Name);
+                crpFList.Add(acField.Name);
             }
 
             foreach (Field acField in targetTableDef.Fields)
             {
-                crpFList.Add(acField.Name);
+                targetFList.Add(acField.Name);
             }
 
             // Names are compared position by position. The equal counts checked above keep both
@@ -2049,8 +2049,7 @@ namespace AccessHelper
                     acApp.Close();
                     // Returns the ADOX data type's enum name as text. The table name is trimmed
                     // and matched ignoring case; the column name is trimmed and matched exactly.
-                    DataTypeEnum altype = acColum.Type;
-                    return altype.ToString();
+                    return acColum.Type.ToString();
                 }
             }
 
@@ -2269,14 +2268,14 @@ namespace AccessHelper
 
 
 
-                _svn.DataPath = testObjPath;
+                _dataAccess.DataPath = testObjPath;
                 // The same SQL runs against both files through one DataAccess object, so DataPath
                 // must be set again before each run.
-                DataTable targetDt = _svn.GetDataTableForAce(targetSql, "");
+                DataTable targetDt = _dataAccess.GetDataTableForAce(targetSql, "");
 
 
-                _svn.DataPath = cretObjPath;
-                DataTable crpDt = _svn.GetDataTableForAce(targetSql, "");
+                _dataAccess.DataPath = cretObjPath;
+                DataTable crpDt = _dataAccess.GetDataTableForAce(targetSql, "");
 
                 if (targetDt == null || crpDt == null)
                 {
@@ -2648,16 +2647,16 @@ namespace AccessHelper
                         continue;
                     }
 
-                    foreach (Field t2 in t1.Fields)
+                    foreach (Field field in t1.Fields)
                     {
-                        if (t2.Name != column)
+                        if (field.Name != column)
                         {
                             continue;
                         }
 
                         // Fields without a RowSource property are skipped rather than read,
                         // because the DAO indexer throws on a missing name.
-                        if (FindPropertiesExsit(t2.Properties, "RowSource") == false)
+                        if (FindPropertiesExsit(field.Properties, "RowSource") == false)
                         {
                             continue;
                         }
@@ -2665,7 +2664,7 @@ namespace AccessHelper
                         // In RowSource both ';' and '|' become ',', but in the expected list only
                         // '|' does. So a RowSource of "A;B;C" matches a list of "A|B|C" or
                         // "A,B,C".
-                        if ((t2.Properties["RowSource"].Value).ToString().Replace(';', ',').Replace('|',',') == list.Replace('|',','))
+                        if ((field.Properties["RowSource"].Value).ToString().Replace(';', ',').Replace('|',',') == list.Replace('|',','))
                         {
                             result = true;
                             break;
@@ -2719,13 +2718,13 @@ namespace AccessHelper
                 {
                     if (t1.Name == tableName)
                     {
-                        foreach (Field t2 in t1.Fields)
+                        foreach (Field field in t1.Fields)
                         {
-                            if (t2.Name == para1)
+                            if (field.Name == para1)
                             {
                                 // The field's Value is compared as text with para2. Any error
                                 // reading it gives false.
-                                if ((t2.Value).ToString() == para2)
+                                if ((field.Value).ToString() == para2)
                                 {
                                     result = true;
                                     break;
@@ -2762,9 +2761,9 @@ namespace AccessHelper
         /// </summary>
         public TableModule()
         {
-            _svn = new DataAccess();
+            _dataAccess = new DataAccess();
             acApp = new ADODB.ConnectionClass();
-            _vmi = new ViewModule();
+            _viewModule = new ViewModule();
         }
         #endregion
     }
