@@ -36,7 +36,7 @@ namespace AccessHelper
         {
             Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
             Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, true, null);
-            bool iis_match_sql = false;
+            bool isMatch = false;
             ADODB.Recordset recordset = null;
             ADODB.Recordset recordset2 = null;
             // The named query's SQL is run through ADO so that its result columns can be read.
@@ -63,7 +63,7 @@ namespace AccessHelper
             database2.Close();
             if ((recordset != null) && (recordset2 != null))
             {
-                int num = 0;
+                int matchedColumns = 0;
                 // Every reference column name must appear among the test columns. Extra test
                 // columns are allowed, so {A,B} against {A,B,C} matches.
                 foreach (ADODB.Field field in recordset2.Fields)
@@ -72,23 +72,23 @@ namespace AccessHelper
                     {
                         if (field2.Name == field.Name)
                         {
-                            num++;
+                            matchedColumns++;
                             break;
                         }
                     }
                 }
-                if (recordset2.Fields.Count == num)
+                if (recordset2.Fields.Count == matchedColumns)
                 {
-                    iis_match_sql = true;
+                    isMatch = true;
                 }
             }
-            return iis_match_sql;
+            return isMatch;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool View_QueryDefEque_Property(string testObjPath, string cretObjPath, string name)
         {
-            int num = 0;
+            int matchedProperties = 0;
             Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, false, null);
             Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, false, null);
             foreach (QueryDef def in database.QueryDefs)
@@ -105,13 +105,13 @@ namespace AccessHelper
                                 {
                                     if ((property2.Name == property.Name) && (property.Type == property2.Type))
                                     {
-                                        num++;
+                                        matchedProperties++;
                                     }
                                 }
                             }
                         }
                     }
-                    if (def.Properties.Count == num)
+                    if (def.Properties.Count == matchedProperties)
                     {
                         database2.Close();
                         database.Close();
@@ -127,16 +127,16 @@ namespace AccessHelper
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static int QueryRecordcount(string testObjPath, string sql)
         {
-            RecordsetClass class2 = new RecordsetClass();
+            RecordsetClass recordset = new RecordsetClass();
             // Same shared-connection rule as openForRecordset: set the path, open, use, close.
             DataBase.Conn.ConnectionString = string.Format(DataBase.StrOleDb, testObjPath);
             DataBase.Conn.Open("", "", "", -1);
-            class2.ActiveConnection = DataBase.Conn;
-            class2.CursorLocation = CursorLocationEnum.adUseClient;
-            class2.Open(sql, Type.Missing, CursorTypeEnum.adOpenUnspecified, LockTypeEnum.adLockUnspecified, -1);
+            recordset.ActiveConnection = DataBase.Conn;
+            recordset.CursorLocation = CursorLocationEnum.adUseClient;
+            recordset.Open(sql, Type.Missing, CursorTypeEnum.adOpenUnspecified, LockTypeEnum.adLockUnspecified, -1);
             // This is the number of columns the statement returns, not the number of rows.
-            int count = class2.Fields.Count;
-            class2.Close();
+            int count = recordset.Fields.Count;
+            recordset.Close();
             DataBase.Conn.Close();
             return count;
         }
@@ -146,7 +146,7 @@ namespace AccessHelper
         {
             // -1 means the query could not be run or gave no table, which is different from 0
             // rows.
-            int num = -1;
+            int count = -1;
             try
             {
                 // DataPath is overwritten on every call, so the shared DataAccess instance
@@ -155,14 +155,14 @@ namespace AccessHelper
                 DataTable dataTableForAce = this._ace.GetDataTableForAce(sql, "");
                 if (dataTableForAce != null)
                 {
-                    num = dataTableForAce.Rows.Count;
+                    count = dataTableForAce.Rows.Count;
                 }
             }
             catch (COMException)
             {
                 return -1;
             }
-            return num;
+            return count;
         }
 
 
@@ -192,17 +192,17 @@ namespace AccessHelper
             try
             {
                 List<string> list = new List<string>();
-                RecordsetClass class2 = new RecordsetClass();
+                RecordsetClass recordset = new RecordsetClass();
                 DataBase.Conn.ConnectionString = string.Format(DataBase.StrOleDb, testObjPath);
                 DataBase.Conn.Open("", "", "", -1);
-                class2.ActiveConnection = DataBase.Conn;
-                class2.CursorLocation = CursorLocationEnum.adUseClient;
-                class2.Open(sql, Type.Missing, CursorTypeEnum.adOpenUnspecified, LockTypeEnum.adLockUnspecified, -1);
-                foreach (ADODB.Field field in class2.Fields)
+                recordset.ActiveConnection = DataBase.Conn;
+                recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                recordset.Open(sql, Type.Missing, CursorTypeEnum.adOpenUnspecified, LockTypeEnum.adLockUnspecified, -1);
+                foreach (ADODB.Field field in recordset.Fields)
                 {
                     list.Add(field.Name);
                 }
-                class2.Close();
+                recordset.Close();
                 DataBase.Conn.Close();
                 return list;
             }
@@ -242,15 +242,15 @@ namespace AccessHelper
                                 // against {B,A} matches.
                                 if (((list != null) && (list2 != null)) && (list.Count == list2.Count))
                                 {
-                                    int num = 0;
+                                    int matchedColumns = 0;
                                     foreach (string str in list)
                                     {
                                         if (list2.Contains(str))
                                         {
-                                            num++;
+                                            matchedColumns++;
                                         }
                                     }
-                                    if (num == list.Count)
+                                    if (matchedColumns == list.Count)
                                     {
                                         match = true;
                                         break;
@@ -324,15 +324,15 @@ namespace AccessHelper
                                 List<string> list2 = CopyRecordset(testObjPath, def2.SQL.Replace(" WHERE " + para2 + " LIKE ", para3));
                                 if (((list != null) && (list2 != null)) && (list.Count == list2.Count))
                                 {
-                                    int num = 0;
+                                    int matchedColumns = 0;
                                     foreach (string str in list)
                                     {
                                         if (list2.Contains(str))
                                         {
-                                            num++;
+                                            matchedColumns++;
                                         }
                                     }
-                                    if (num == list.Count)
+                                    if (matchedColumns == list.Count)
                                     {
                                         match = true;
                                         break;
@@ -378,7 +378,7 @@ namespace AccessHelper
                     if (def.Name.ToLower() == para1.ToLower())
                     {
                         // The column count of the test query's SQL, run on the test file.
-                        int num = QueryRecordcount(testObjPath, def.SQL.Replace(para2, para3));
+                        int targetColumnCount = QueryRecordcount(testObjPath, def.SQL.Replace(para2, para3));
                         Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, true, null);
                         foreach (QueryDef def2 in database2.QueryDefs)
                         {
@@ -386,8 +386,8 @@ namespace AccessHelper
                             {
                                 // The reference query's SQL is also run on the test file, so only
                                 // the statements differ.
-                                int num2 = QueryRecordcount(testObjPath, def2.SQL.Replace(para2, para3));
-                                if ((num == num2) && def.SQL.ToLower().Contains(" inner join "))
+                                int crpColumnCount = QueryRecordcount(testObjPath, def2.SQL.Replace(para2, para3));
+                                if ((targetColumnCount == crpColumnCount) && def.SQL.ToLower().Contains(" inner join "))
                                 {
                                     match = true;
                                     break;
@@ -417,19 +417,19 @@ namespace AccessHelper
             // With an empty pattern nothing is required of the SQL text. A non-empty pattern stays
             // false until a test query with this name is found.
             bool isMatch = para2 == "";
-            int num = 0;
-            int num2 = 0;
-            bool flag2 = true;
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
+            int matchedParameters = 0;
+            int matchedFields = 0;
+            bool parametersMatch = true;
+            int crpFieldCount = 0;
+            int targetFieldCount = 0;
+            int targetColumnCount = 0;
             foreach (QueryDef def in database.QueryDefs)
             {
                 if (def.Name.Trim() == para1.Trim())
                 {
                     // The reference SQL runs on the test file, minus " TOP 10 ". It gives the
-                    // column count compared with num5.
-                    int num6 = QueryRecordcount(testObjPath, def.SQL.Replace(" TOP 10 ", ""));
+                    // column count compared with targetColumnCount.
+                    int crpColumnCount = QueryRecordcount(testObjPath, def.SQL.Replace(" TOP 10 ", ""));
                     foreach (Microsoft.Office.Interop.Access.Dao.Field field in def.Fields)
                     {
                         Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(testObjPath, false, true, null);
@@ -445,10 +445,10 @@ namespace AccessHelper
                                     Regex regex = new Regex(para2, RegexOptions.IgnoreCase);
                                     isMatch = regex.IsMatch(def2.SQL);
                                     //需要的_QueryDef字段数
-                                    num3 = def.Fields.Count;
+                                    crpFieldCount = def.Fields.Count;
                                     //lst_QueryDef字段数
-                                    num4 = def2.Fields.Count;
-                                    num5 = QueryRecordcount(testObjPath, def2.SQL.Replace(" TOP 10 ", ""));
+                                    targetFieldCount = def2.Fields.Count;
+                                    targetColumnCount = QueryRecordcount(testObjPath, def2.SQL.Replace(" TOP 10 ", ""));
                                     foreach (Microsoft.Office.Interop.Access.Dao.Field field2 in def2.Fields)
                                     {
                                         // A test field counts only when both Name and SourceField
@@ -460,7 +460,7 @@ namespace AccessHelper
                                             // but 12 against 10 does not.
                                             if (((field.Properties.Count == field2.Properties.Count) || (field.Properties.Count == (field2.Properties.Count + 1))) || (field.Properties.Count == (field2.Properties.Count - 1)))
                                             {
-                                                num2++;
+                                                matchedFields++;
                                             }
                                         }
                                     }
@@ -472,33 +472,33 @@ namespace AccessHelper
                         }
                         database2.Close();
                     }
-                    foreach (Parameter property in def.Parameters)
+                    foreach (Parameter parameter in def.Parameters)
                     {
                         Microsoft.Office.Interop.Access.Dao.Database database3 = DataBase.OpenDatabase(testObjPath, false, true, null);
                         foreach (QueryDef def3 in database3.QueryDefs)
                         {
                             if (def3.Name.Trim() == para1.Trim())
                             {
-                                foreach (Parameter property2 in def3.Parameters)
+                                foreach (Parameter parameter2 in def3.Parameters)
                                 {
                                     // Parameters are paired by name only; type is not compared
                                     // here.
-                                    if (property2.Name == property.Name)
+                                    if (parameter2.Name == parameter.Name)
                                     {
-                                        num++;
+                                        matchedParameters++;
                                     }
                                 }
                             }
                         }
                         database3.Close();
                     }
-                    if (def.Parameters.Count != num)
+                    if (def.Parameters.Count != matchedParameters)
                     {
-                        flag2 = false;
+                        parametersMatch = false;
                     }
                     // All checks must hold together: fields, parameters, the property comparison,
                     // the column count when run, the field count and the SQL pattern.
-                    if (((((def.Fields.Count == num2) && flag2) && (View_QueryDefEque_Property(testObjPath, cretObjPath, para1) && (num6 == num5))) && (num3 == num4)) && isMatch)
+                    if (((((def.Fields.Count == matchedFields) && parametersMatch) && (View_QueryDefEque_Property(testObjPath, cretObjPath, para1) && (crpColumnCount == targetColumnCount))) && (crpFieldCount == targetFieldCount)) && isMatch)
                     {
                         database.Close();
                         return true;
@@ -588,69 +588,69 @@ namespace AccessHelper
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ViewCmdCompare(string testObjPath, string cretObjPath, string para)
         {
-            bool flag = true;
+            bool isMatch = true;
             string viewCmd = this.GetViewCmd(testObjPath, para);
             string cretViewCmd = this.GetViewCmd(cretObjPath, para);
             if (viewCmd != cretViewCmd)
             {
-                flag = false;
+                isMatch = false;
             }
-            return flag;
+            return isMatch;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ViewQueryDefsCompareProperty(string testObjPath, string cretObjPath, string para)
         {
-            bool flag = false;
-            int num = 0;
+            bool isMatch = false;
+            int matchedProperties = 0;
             Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
             foreach (QueryDef def in database.QueryDefs)
             {
                 if (def.Name.Trim() == para.Trim())
                 {
-                    foreach (Property parameter in def.Properties)
+                    foreach (Property property in def.Properties)
                     {
                         Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, true, null);
                         foreach (QueryDef def2 in database2.QueryDefs)
                         {
                             if (def2.Name.Trim() == para.Trim())
                             {
-                                foreach (Property property in def2.Properties)
+                                foreach (Property property2 in def2.Properties)
                                 {
-                                    if ((parameter.Name == property.Name) && (parameter.Type == property.Type))
+                                    if ((property.Name == property2.Name) && (property.Type == property2.Type))
                                     {
-                                        num++;
+                                        matchedProperties++;
                                     }
                                 }
                             }
                         }
                         database2.Close();
                     }
-                    if (def.Properties.Count == num)
+                    if (def.Properties.Count == matchedProperties)
                     {
-                        flag = true;
+                        isMatch = true;
                     }
                 }
             }
             database.Close();
-            return flag;
+            return isMatch;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ViewQueryDefsCompare(string testObjPath, string cretObjPath, string para1, string para2)
         {
-            bool flag = false;
+            bool isMatch = false;
             Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(cretObjPath, false, false, null);
             // Same rule as View_ViewQueryDefsCompare: an empty pattern requires nothing, and
             // otherwise the test SQL must match it.
-            bool flag2 = para2 == "";
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
-            bool flag3 = true;
-            int num5 = 0;
-            int num6 = 0;
+            bool sqlMatch = para2 == "";
+            int crpFieldCount = 0;
+            int targetFieldCount = 0;
+            int matchedParameters = 0;
+            int matchedFields = 0;
+            bool parametersMatch = true;
+            int crpRowCount = 0;
+            int targetRowCount = 0;
             foreach (QueryDef def in database.QueryDefs)
             {
                 // Names are compared trimmed and upper-cased, so case and surrounding spaces are
@@ -659,8 +659,8 @@ namespace AccessHelper
                 {
                     // The reference query's SQL is executed against the test file, and so is the
                     // test query's SQL below, so both counts come from the same data.
-                    num5 = this.ViewQueryRecordCount(testObjPath, def.SQL);
-                    foreach (Microsoft.Office.Interop.Access.Dao.Field dao in def.Fields)
+                    crpRowCount = this.ViewQueryRecordCount(testObjPath, def.SQL);
+                    foreach (Microsoft.Office.Interop.Access.Dao.Field field in def.Fields)
                     {
                         Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(testObjPath, false, false, null);
                         foreach (QueryDef def2 in database2.QueryDefs)
@@ -668,22 +668,22 @@ namespace AccessHelper
                             if (def2.Name.Trim().ToUpper().Equals(para1.Trim().ToUpper()))
                             {
                                 Regex regex = new Regex(para2, RegexOptions.IgnoreCase);
-                                flag2 = regex.Match(def2.SQL).Success;
+                                sqlMatch = regex.Match(def2.SQL).Success;
                                 //需要的_QueryDef字段数
-                                num = def.Fields.Count;
+                                crpFieldCount = def.Fields.Count;
                                 //lst_QueryDef字段数
-                                num2 = def2.Fields.Count;
-                                num6 = this.ViewQueryRecordCount(testObjPath, def2.SQL);
-                                foreach (Microsoft.Office.Interop.Access.Dao.Field field in def2.Fields)
+                                targetFieldCount = def2.Fields.Count;
+                                targetRowCount = this.ViewQueryRecordCount(testObjPath, def2.SQL);
+                                foreach (Microsoft.Office.Interop.Access.Dao.Field field2 in def2.Fields)
                                 {
-                                    if ((field.Name == dao.Name) && (field.SourceField == dao.SourceField))
+                                    if ((field2.Name == field.Name) && (field2.SourceField == field.SourceField))
                                     {
                                         // Same one-off tolerance on property counts as in
                                         // View_ViewQueryDefsCompare: 12 against 11, 12 or 13
                                         // matches.
-                                        if (((field.Properties.Count == dao.Properties.Count) || (field.Properties.Count == (dao.Properties.Count + 1))) || (field.Properties.Count == (dao.Properties.Count - 1)))
+                                        if (((field2.Properties.Count == field.Properties.Count) || (field2.Properties.Count == (field.Properties.Count + 1))) || (field2.Properties.Count == (field.Properties.Count - 1)))
                                         {
-                                            num4++;
+                                            matchedFields++;
                                         }
                                     }
                                 }
@@ -703,25 +703,25 @@ namespace AccessHelper
                                     // Parameters are paired by name only.
                                     if (parameter.Name == parameter2.Name)
                                     {
-                                        num3++;
+                                        matchedParameters++;
                                     }
                                 }
                             }
                         }
                         database3.Close();
                     }
-                    if (def.Parameters.Count != num3)
+                    if (def.Parameters.Count != matchedParameters)
                     {
-                        flag3 = false;
+                        parametersMatch = false;
                     }
-                    if (((((def.Fields.Count == num4) && flag3) && (num5 == num6)) && (num == num2)) && flag2)
+                    if (((((def.Fields.Count == matchedFields) && parametersMatch) && (crpRowCount == targetRowCount)) && (crpFieldCount == targetFieldCount)) && sqlMatch)
                     {
-                        flag = true;
+                        isMatch = true;
                     }
                 }
             }
             database.Close();
-            return flag;
+            return isMatch;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -732,31 +732,31 @@ namespace AccessHelper
             // The statement runs in a transaction that is rolled back, so an action query leaves the
             // file at testObjPath as it was. The result is the number of rows the statement returns.
             OleDbTransaction transaction = connection.BeginTransaction();
-            int num = new OleDbDataAdapter(new OleDbCommand(para, connection, transaction)).Fill(new DataTable());
+            int count = new OleDbDataAdapter(new OleDbCommand(para, connection, transaction)).Fill(new DataTable());
             transaction.Rollback();
             connection.Close();
-            return num;
+            return count;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ViewInsertQueryDefsCompare(string testObjPath, string cretObjPath, string para)
         {
-            bool flag = false;
+            bool isMatch = false;
             Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, false, null);
-            foreach (QueryDef field2 in database.QueryDefs)
+            foreach (QueryDef def in database.QueryDefs)
             {
-                if (field2.Name.Trim() == para.Trim())
+                if (def.Name.Trim() == para.Trim())
                 {
                     Microsoft.Office.Interop.Access.Dao.Database database2 = DataBase.OpenDatabase(cretObjPath, false, false, null);
-                    foreach (QueryDef field in database2.QueryDefs)
+                    foreach (QueryDef def2 in database2.QueryDefs)
                     {
-                        if (field.Name.Trim() == para.Trim())
+                        if (def2.Name.Trim() == para.Trim())
                         {
                             // Only equal counts, or a test count one higher, pass. For example, 9
                             // against 8 matches, but 7 against 8 does not.
-                            if ((field2.Properties.Count == field.Properties.Count) || (field2.Properties.Count == (field.Properties.Count + 1)))
+                            if ((def.Properties.Count == def2.Properties.Count) || (def.Properties.Count == (def2.Properties.Count + 1)))
                             {
-                                flag = true;
+                                isMatch = true;
                                 break;
                             }
                         }
@@ -765,13 +765,13 @@ namespace AccessHelper
                 }
             }
             database.Close();
-            return flag;
+            return isMatch;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool UpdateAfterCheck(string testObjPath, string crPath, string para1, string para2, string para3)
         {
-            bool flag = true;
+            bool isMatch = true;
             Microsoft.Office.Interop.Access.Dao.Database database = DataBase.OpenDatabase(testObjPath, false, true, null);
             DataTable table = null;
             foreach (QueryDef def in database.QueryDefs)
@@ -834,16 +834,16 @@ namespace AccessHelper
                 {
                     if (table.Rows[i][j].ToString() != table2.Rows[i][j].ToString())
                     {
-                        flag = false;
+                        isMatch = false;
                         break;
                     }
                 }
-                if (!flag)
+                if (!isMatch)
                 {
                     break;
                 }
             }
-            return flag;
+            return isMatch;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
