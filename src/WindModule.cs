@@ -351,46 +351,46 @@ namespace AccessHelper
 		/// Reads the reference value in its own instance and quits it before returning. At most two
 		/// Access instances exist during the comparison.
 		/// </summary>
-		private int GetFooterHeight(string o, string s)
+		private int GetFooterHeight(string path, string formName)
 		{
 			Microsoft.Office.Interop.Access.Application access = new Microsoft.Office.Interop.Access.ApplicationClass
 			{
 				Visible = false,
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
-			access.OpenCurrentDatabase(o, false, "");
-			access.DoCmd.OpenForm(s, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			short height = access.Forms[s].Section[AcSection.acFooter].Height;
+			access.OpenCurrentDatabase(path, false, "");
+			access.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			short height = access.Forms[formName].Section[AcSection.acFooter].Height;
 			access.CloseCurrentDatabase();
 			access.Quit(AcQuitOption.acQuitSaveAll);
-			return (int)height;
+			return height;
 		}
 		//窗体页眉
-		private int GetHeaderHeight(string o, string s)
+		private int GetHeaderHeight(string path, string formName)
 		{
 			Microsoft.Office.Interop.Access.Application access = new Microsoft.Office.Interop.Access.ApplicationClass
 			{
 				Visible = false,
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
-			access.OpenCurrentDatabase(o, false, "");
-			access.DoCmd.OpenForm(s, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			short height = access.Forms[s].Section[AcSection.acHeader].Height;
+			access.OpenCurrentDatabase(path, false, "");
+			access.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			short height = access.Forms[formName].Section[AcSection.acHeader].Height;
 			access.CloseCurrentDatabase();
 			access.Quit(AcQuitOption.acQuitSaveAll);
-			return (int)height;
+			return height;
 		}
 
-		private string GetCaption(string o, string s)
+		private string GetCaption(string path, string formName)
 		{
 			Microsoft.Office.Interop.Access.Application access = new Microsoft.Office.Interop.Access.ApplicationClass
 			{
 				Visible = false,
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
-			access.OpenCurrentDatabase(o, false, "");
-			access.DoCmd.OpenForm(s, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			string caption = access.Forms[s].Caption;
+			access.OpenCurrentDatabase(path, false, "");
+			access.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			string caption = access.Forms[formName].Caption;
 			access.CloseCurrentDatabase();
 			access.Quit(AcQuitOption.acQuitSaveAll);
 			return caption;
@@ -400,65 +400,65 @@ namespace AccessHelper
 
 
 
-		private int GetDatasheetBackColor(string o, string s)
+		private int GetDatasheetBackColor(string path, string formName)
 		{
 			Microsoft.Office.Interop.Access.Application access = new Microsoft.Office.Interop.Access.ApplicationClass
 			{
 				Visible = false,
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
-			access.OpenCurrentDatabase(o, false, "");
-			access.DoCmd.OpenForm(s, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			int datasheetBackColor = access.Forms[s].DatasheetBackColor;
+			access.OpenCurrentDatabase(path, false, "");
+			access.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			int datasheetBackColor = access.Forms[formName].DatasheetBackColor;
 			access.CloseCurrentDatabase();
 			access.Quit(AcQuitOption.acQuitSaveAll);
 			return datasheetBackColor;
 		}
 
 
-		private int GetBorderStyle(string o, string s)
+		private int GetBorderStyle(string path, string formName)
 		{
 			Microsoft.Office.Interop.Access.Application access = new Microsoft.Office.Interop.Access.ApplicationClass
 			{
 				Visible = false,
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
-			access.OpenCurrentDatabase(o, false, "");
-			access.DoCmd.OpenForm(s, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			byte borderStyle = access.Forms[s].BorderStyle;
+			access.OpenCurrentDatabase(path, false, "");
+			access.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			byte borderStyle = access.Forms[formName].BorderStyle;
 			access.CloseCurrentDatabase();
 			access.Quit(AcQuitOption.acQuitSaveAll);
-			return (int)borderStyle;
+			return borderStyle;
 		}
 
-		private int GetWindowWidth(string o, string s)
+		private int GetWindowWidth(string path, string formName)
 		{
 			Microsoft.Office.Interop.Access.Application access = new Microsoft.Office.Interop.Access.ApplicationClass
 			{
 				Visible = false,
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
-			access.OpenCurrentDatabase(o, false, "");
-			access.DoCmd.OpenForm(s, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			short windowWidth = access.Forms[s].WindowWidth;
+			access.OpenCurrentDatabase(path, false, "");
+			access.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			short windowWidth = access.Forms[formName].WindowWidth;
 			access.CloseCurrentDatabase();
 			access.Quit(AcQuitOption.acQuitSaveAll);
-			return (int)windowWidth;
+			return windowWidth;
 		}
 
-		private int GetWindowHeight(string o, string s)
+		private int GetWindowHeight(string path, string formName)
 		{
 			Microsoft.Office.Interop.Access.Application access = new Microsoft.Office.Interop.Access.ApplicationClass
 			{
 				Visible = false,
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
-			access.OpenCurrentDatabase(o, false, "");
-			access.DoCmd.OpenForm(s, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			short windowHeight = access.Forms[s].WindowHeight;
+			access.OpenCurrentDatabase(path, false, "");
+			access.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			short windowHeight = access.Forms[formName].WindowHeight;
 			access.CloseCurrentDatabase();
 			access.Quit(AcQuitOption.acQuitSaveAll);
-			return (int)windowHeight;
+			return windowHeight;
 		}
 
 		public bool Wind_WindWidth(string testObjPath, string cretObjPath, string para1)
@@ -501,9 +501,8 @@ namespace AccessHelper
 				};
 				this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
 				this.accessApp.DoCmd.OpenForm(para1, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-				foreach (object obj in this.accessApp.Forms[para1].Controls)
+				foreach (Microsoft.Office.Interop.Access.Control control in this.accessApp.Forms[para1].Controls)
 				{
-					Microsoft.Office.Interop.Access.Control control = (Microsoft.Office.Interop.Access.Control)obj;
 					if (control.Name.ToLower() == para2.ToLower())
 					{
 						result = true;
@@ -557,9 +556,8 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			foreach (object obj in this.accessApp.CurrentProject.AllForms)
+			foreach (Microsoft.Office.Interop.Access.AccessObject accessObject in this.accessApp.CurrentProject.AllForms)
 			{
-				Microsoft.Office.Interop.Access.AccessObject accessObject = (Microsoft.Office.Interop.Access.AccessObject)obj;
 				if (accessObject.Name.ToLower() == para.ToLower() && accessObject.Type == AcObjectType.acForm)
 				{
 					result = true;
@@ -666,9 +664,8 @@ namespace AccessHelper
 				Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[para1];
 				if (form != null)
 				{
-					foreach (object obj in form.Controls)
+					foreach (Microsoft.Office.Interop.Access.Control control in form.Controls)
 					{
-						Microsoft.Office.Interop.Access.Control control = (Microsoft.Office.Interop.Access.Control)obj;
 						if (control.Name.Trim() == para2.Trim())
 						{
 							result = true;
@@ -701,9 +698,8 @@ namespace AccessHelper
 				};
 				this.accessApp.OpenCurrentDatabase(userObjPath, false, "");
 				this.accessApp.DoCmd.OpenForm(para1, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-				foreach (object obj in this.accessApp.Forms[para1].Controls)
+				foreach (Microsoft.Office.Interop.Access.Control control in this.accessApp.Forms[para1].Controls)
 				{
-					Microsoft.Office.Interop.Access.Control control = (Microsoft.Office.Interop.Access.Control)obj;
 					if (control.Name.Trim() == para2)
 					{
 						result = true;
@@ -735,9 +731,8 @@ namespace AccessHelper
 				};
 				this.accessApp.OpenCurrentDatabase(userObjPath, false, "");
 				// The type test keeps only entries whose type is a form.
-				foreach (object obj in this.accessApp.CurrentProject.AllForms)
+				foreach (Microsoft.Office.Interop.Access.AccessObject accessObject in this.accessApp.CurrentProject.AllForms)
 				{
-					Microsoft.Office.Interop.Access.AccessObject accessObject = (Microsoft.Office.Interop.Access.AccessObject)obj;
 					if (accessObject.Name.Trim() == para && accessObject.Type == AcObjectType.acForm)
 					{
 						result = true;
@@ -820,14 +815,14 @@ namespace AccessHelper
 		/// <summary>
 		/// Copies all control names and tests for an exact, ordinal match.
 		/// </summary>
-		private bool ContainsControl(Microsoft.Office.Interop.Access.Controls o, string s)
+		private bool ContainsControl(Microsoft.Office.Interop.Access.Controls controls, string name)
 		{
 			List<string> list = new List<string>();
-			foreach (Microsoft.Office.Interop.Access.Control control in o)
+			foreach (Microsoft.Office.Interop.Access.Control control in controls)
 			{
 				list.Add(control.Name);
 			}
-			return list.Contains(s);
+			return list.Contains(name);
 		}
 
 		public bool ControlEnable(string testObjPath, string para1, string para2, string para3, string crpath)
@@ -897,7 +892,7 @@ namespace AccessHelper
 		/// TabIndex i. For example, "txtA,txtB,btnOK" passes only when their indexes are 0, 1 and
 		/// 2.
 		/// </summary>
-		public bool ControlTabIndex(string testObjPath, string fromName, string controls)
+		public bool ControlTabIndex(string testObjPath, string formName, string controls)
 		{
 			bool result = true;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -906,20 +901,20 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
 			// Names are split on ',' without trimming, so "txtA, txtB" looks up " txtB" with the
 			// leading space. An empty string yields one empty name, and the lookup of that name
 			// throws.
-			string[] array = controls.Split(new char[]
+			string[] names = controls.Split(new char[]
 			{
 				','
 			});
 			// The loop does not stop at the first mismatch, so every listed name is still looked
 			// up. An unknown name throws even after result is already false.
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < names.Length; i++)
 			{
-				object instance = form.Controls[array[i]];
+				object instance = form.Controls[names[i]];
 				PropertyInfo[] properties = instance.GetType().GetProperties();
 				// A listed control with no TabIndex property, such as a label, is skipped and
 				// leaves result unchanged.
@@ -943,7 +938,7 @@ namespace AccessHelper
 		/// RecordSource, Filter and OrderBy must all match the reference exactly, including case.
 		/// An empty filter on one side does not equal a non-empty filter on the other.
 		/// </summary>
-		public bool ControlSourceTable(string testObjPath, string fromName, string dataSource, string filter, string sort, string crPath)
+		public bool ControlSourceTable(string testObjPath, string formName, string dataSource, string filter, string sort, string crPath)
 		{
 			bool result = false;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -952,12 +947,12 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
 			Microsoft.Office.Interop.Access.Application application = new Microsoft.Office.Interop.Access.ApplicationClass();
 			application.OpenCurrentDatabase(crPath, false, "");
-			application.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form2 = application.Forms[fromName];
+			application.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form2 = application.Forms[formName];
 			if (form.RecordSource == form2.RecordSource && form.Filter == form2.Filter && form.OrderBy == form2.OrderBy)
 			{
 				result = true;
@@ -968,7 +963,7 @@ namespace AccessHelper
 			return result;
 		}
 
-		public bool ControlNavigator(string testObjPath, string fromName, string enable)
+		public bool ControlNavigator(string testObjPath, string formName, string enable)
 		{
 			bool result = false;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -977,12 +972,12 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
 			// Only "yes" in any letter case, or "是", means true. Every other value, including an
 			// empty string, means false. A null value throws.
-			bool flag = enable.ToLower() == "yes" || enable == "是";
-			if (form.NavigationButtons == flag)
+			bool expected = enable.ToLower() == "yes" || enable == "是";
+			if (form.NavigationButtons == expected)
 			{
 				result = true;
 			}
@@ -990,7 +985,7 @@ namespace AccessHelper
 			return result;
 		}
 
-		public bool TableAllowAdditions(string testObjPath, string fromName, string allowAdd)
+		public bool TableAllowAdditions(string testObjPath, string formName, string allowAdd)
 		{
 			bool result = false;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -1001,11 +996,11 @@ namespace AccessHelper
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
 			// The form opens in form view rather than design view, so its record source is queried
 			// and a form whose source cannot load fails here.
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
 			// The same yes/是 rule as ControlNavigator turns the expected text into a bool.
-			bool flag = allowAdd == "是" || allowAdd.ToLower() == "yes";
-			if (form.AllowAdditions == flag)
+			bool expected = allowAdd == "是" || allowAdd.ToLower() == "yes";
+			if (form.AllowAdditions == expected)
 			{
 				result = true;
 			}
@@ -1013,7 +1008,7 @@ namespace AccessHelper
 			return result;
 		}
 
-		public bool TableFilterOn(string testObjPath, string fromName, string allowAdd)
+		public bool TableFilterOn(string testObjPath, string formName, string filterOn)
 		{
 			bool result = false;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -1022,11 +1017,11 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
-			bool flag = allowAdd == "是" || allowAdd.ToLower() == "yes";
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
+			bool expected = filterOn == "是" || filterOn.ToLower() == "yes";
 			// The yes/是 rule gives the expected FilterOn state.
-			if (form.FilterOn == flag)
+			if (form.FilterOn == expected)
 			{
 				result = true;
 			}
@@ -1034,7 +1029,7 @@ namespace AccessHelper
 			return result;
 		}
 
-		public bool TableRecordSelectors(string testObjPath, string fromName, string allowAdd, string cretObjPath)
+		public bool TableRecordSelectors(string testObjPath, string formName, string allowAdd, string cretObjPath)
 		{
 			bool result = false;
 			try
@@ -1047,12 +1042,12 @@ namespace AccessHelper
 				this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
 				// Both forms open in form view, so each record source is loaded. On any error,
 				// DataBase.Kill is called and the method returns false.
-				this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-				Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
+				this.accessApp.DoCmd.OpenForm(formName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+				Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
 				Microsoft.Office.Interop.Access.Application application = new Microsoft.Office.Interop.Access.ApplicationClass();
 				application.OpenCurrentDatabase(cretObjPath, false, "");
-				application.DoCmd.OpenForm(fromName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-				Microsoft.Office.Interop.Access.Form form2 = application.Forms[fromName];
+				application.DoCmd.OpenForm(formName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+				Microsoft.Office.Interop.Access.Form form2 = application.Forms[formName];
 				if (form.RecordSelectors == form2.RecordSelectors)
 				{
 					result = true;
@@ -1073,7 +1068,7 @@ namespace AccessHelper
 		/// The property compared is AllowFormView. The tested form is in design view and the
 		/// reference form in form view.
 		/// </summary>
-		public bool TableAllowFormView(string testObjPath, string fromName, string allowAdd, string cretObjPath)
+		public bool TableAllowFormView(string testObjPath, string formName, string allowAdd, string cretObjPath)
 		{
 			bool result = false;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -1082,15 +1077,15 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
 			Microsoft.Office.Interop.Access.Application application = new Microsoft.Office.Interop.Access.ApplicationClass
 			{
 				Visible = false
 			};
 			application.OpenCurrentDatabase(cretObjPath, false, "");
-			application.DoCmd.OpenForm(fromName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form2 = application.Forms[fromName];
+			application.DoCmd.OpenForm(formName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form2 = application.Forms[formName];
 			if (form.AllowFormView == form2.AllowFormView)
 			{
 				result = true;
@@ -1104,7 +1099,7 @@ namespace AccessHelper
 		/// <summary>
 		/// The property compared is SplitFormSplitterBar of the two forms.
 		/// </summary>
-		public bool TableSplitFormSplitterBar(string testObjPath, string fromName, string allowAdd, string cretObjPath)
+		public bool TableSplitFormSplitterBar(string testObjPath, string formName, string allowAdd, string cretObjPath)
 		{
 			bool result = false;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -1113,16 +1108,16 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
 			Microsoft.Office.Interop.Access.Application application = new Microsoft.Office.Interop.Access.ApplicationClass
 			{
 				Visible = false,
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			application.OpenCurrentDatabase(cretObjPath, false, "");
-			application.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form2 = application.Forms[fromName];
+			application.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form2 = application.Forms[formName];
 			if (form.SplitFormSplitterBar == form2.SplitFormSplitterBar)
 			{
 				result = true;
@@ -1134,9 +1129,9 @@ namespace AccessHelper
 		}
 
 		/// <summary>
-		/// The record source text must equal allowAdd exactly and case-sensitively.
+		/// The record source text must equal recordSource exactly and case-sensitively.
 		/// </summary>
-		public bool TableRecordSource(string testObjPath, string fromName, string allowAdd)
+		public bool TableRecordSource(string testObjPath, string formName, string recordSource)
 		{
 			bool result = false;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -1145,8 +1140,8 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			if (this.accessApp.Forms[fromName].RecordSource == allowAdd)
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			if (this.accessApp.Forms[formName].RecordSource == recordSource)
 			{
 				result = true;
 			}
@@ -1154,7 +1149,7 @@ namespace AccessHelper
 			return result;
 		}
 
-		public bool TableCloseButton(string testObjPath, string fromName, string allowAdd)
+		public bool TableCloseButton(string testObjPath, string formName, string closeButton)
 		{
 			bool result = false;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -1163,11 +1158,11 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
 			// The yes/是 rule gives the expected CloseButton state.
-			bool flag = allowAdd == "是" || allowAdd.ToLower() == "yes";
-			if (form.CloseButton == flag)
+			bool expected = closeButton == "是" || closeButton.ToLower() == "yes";
+			if (form.CloseButton == expected)
 			{
 				result = true;
 			}
@@ -1175,7 +1170,7 @@ namespace AccessHelper
 			return result;
 		}
 
-		public bool TableControlBox(string testObjPath, string fromName, string allowAdd)
+		public bool TableControlBox(string testObjPath, string formName, string controlBox)
 		{
 			bool result = false;
 			this.accessApp = new Microsoft.Office.Interop.Access.ApplicationClass
@@ -1184,11 +1179,11 @@ namespace AccessHelper
 				AutomationSecurity = Microsoft.Office.Core.MsoAutomationSecurity.msoAutomationSecurityForceDisable
 			};
 			this.accessApp.OpenCurrentDatabase(testObjPath, false, "");
-			this.accessApp.DoCmd.OpenForm(fromName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[fromName];
+			this.accessApp.DoCmd.OpenForm(formName, AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+			Microsoft.Office.Interop.Access.Form form = this.accessApp.Forms[formName];
 			// The yes/是 rule gives the expected ControlBox state.
-			bool flag = allowAdd == "是" || allowAdd.ToLower() == "yes";
-			if (form.ControlBox == flag)
+			bool expected = controlBox == "是" || controlBox.ToLower() == "yes";
+			if (form.ControlBox == expected)
 			{
 				result = true;
 			}
