@@ -76,23 +76,23 @@ namespace AccessHelper
         /// <summary>
         /// 判断当前数据库是否存在此窗体
         /// </summary>
-        /// <param name="o">AllForm对象</param>
-        /// <param name="s">窗体名称</param>
+        /// <param name="allForms">AllForm对象</param>
+        /// <param name="formName">窗体名称</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool FormExists(Microsoft.Office.Interop.Access.AllObjects o, string s)
+        private bool FormExists(Microsoft.Office.Interop.Access.AllObjects allForms, string formName)
         {
-            List<string> t = new List<string>();
-            foreach (AccessObject objAO in o)
+            List<string> names = new List<string>();
+            foreach (AccessObject objAO in allForms)
             {
                 if (objAO.Type == AcObjectType.acForm)
                 {
-                    t.Add(objAO.Name);
+                    names.Add(objAO.Name);
                 }
             }
             // The form-name match is exact and case-sensitive: "Form1" does not find "form1",
             // unlike the control-name matching in the checks. A database with no forms gives
             // false.
-            return t.Contains(s);
+            return names.Contains(formName);
         }
 
         /// <summary>
@@ -236,9 +236,9 @@ namespace AccessHelper
                             {
                                 // Both OnClick strings are lowercased first, so handler settings
                                 // that differ only in letter case count as equal.
-                                object propPath = testControl.GetType().GetProperty(@"OnClick").GetValue(testControl, null).ToString().ToLower();
-                                object propPath2 = control.GetType().GetProperty(@"OnClick").GetValue(control, null).ToString().ToLower();
-                                if (propPath.ToString() == propPath2.ToString())
+                                string onClick = testControl.GetType().GetProperty(@"OnClick").GetValue(testControl, null).ToString().ToLower();
+                                string onClick2 = control.GetType().GetProperty(@"OnClick").GetValue(control, null).ToString().ToLower();
+                                if (onClick == onClick2)
                                 {
                                     result = true;
                                     break;
@@ -307,7 +307,6 @@ namespace AccessHelper
             // looked for as "x,y".
             para2 = para2.Replace(';', ',');
             Module module = testForm.Module;
-            string findString = para2;
             int StartLine = 1;
             int StartColumn = 1;
             // End positions of 0, as empty variables, let the search run to the end of the module.
@@ -316,7 +315,7 @@ namespace AccessHelper
             // The three flags mean not whole word, not case-sensitive and no pattern matching. On
             // success the ref arguments are moved to the match position, but only the returned
             // bool is used.
-            if (module.Find(findString, ref StartLine, ref StartColumn,
+            if (module.Find(para2, ref StartLine, ref StartColumn,
                                 ref EndLine, ref EndColumn, false, false, false))
             {
                 result = true;
@@ -676,7 +675,7 @@ namespace AccessHelper
         public bool Control_ControlSpecialEffect(string testObjPath, string para1, string para2, string para3, string crpath)
         {
             // The reference database path is the last argument here (crpath), after para3.
-            bool flag = false;
+            bool result = false;
             Form testForm = OpenTestForm(testObjPath, para1);
             foreach (Control control in testForm.Controls)
             {
@@ -690,7 +689,7 @@ namespace AccessHelper
                         {
                             if (control.GetType().GetProperty(@"SpecialEffect").GetValue(control, null).ToString() == control1.GetType().GetProperty(@"SpecialEffect").GetValue(control1, null).ToString())
                             {
-                                flag = true;
+                                result = true;
                                 break;
                             }
                         }
@@ -699,7 +698,7 @@ namespace AccessHelper
             }
             CloseTestAccess();
             CloseCorrectAccess();
-            return flag;
+            return result;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Control_ControlWidth(string testObjPath, string cretObjPath, string para1, string para2)
