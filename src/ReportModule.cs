@@ -126,8 +126,8 @@ namespace AccessHelper
             // The test and reference reports are opened in design view, so properties are read
             // without running the report.
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-            Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
-            if (report == null || reportt == null)
+            Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || cretReport == null)
             {
                 CloseOpenTestReport();
                 CloseOpenCretReport();
@@ -139,7 +139,7 @@ namespace AccessHelper
                 // "TXTNAME".
                 if (ctrl.Name.Trim().ToUpper() == para2.Trim().ToUpper())
                 {
-                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in reportt.Controls)
+                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in cretReport.Controls)
                     {
 
                         if (ctrl2.Name.Trim().ToUpper() == para2.Trim().ToUpper())
@@ -171,8 +171,8 @@ namespace AccessHelper
         {
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-            Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
-            if (report == null || reportt == null)
+            Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || cretReport == null)
             {
                 CloseOpenTestReport();
                 CloseOpenCretReport();
@@ -184,7 +184,7 @@ namespace AccessHelper
                 {
                     if (ctrl.Name.Trim().ToUpper() == para2.Trim().ToUpper())
                     {
-                        foreach (Microsoft.Office.Interop.Access.Control ctrl2 in reportt.Controls)
+                        foreach (Microsoft.Office.Interop.Access.Control ctrl2 in cretReport.Controls)
                         {
 
                             if (ctrl2.Name.Trim().ToUpper() == para2.Trim().ToUpper())
@@ -221,8 +221,8 @@ namespace AccessHelper
         {
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-            Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
-            if (report == null || reportt == null)
+            Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || cretReport == null)
             {
                 CloseOpenTestReport();
                 CloseOpenCretReport();
@@ -232,7 +232,7 @@ namespace AccessHelper
             {
                 if (ctrl.Name.Trim().ToUpper() == para2.Trim().ToUpper())
                 {
-                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in reportt.Controls)
+                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in cretReport.Controls)
                     {
 
                         if (ctrl2.Name.Trim().ToUpper() == para2.Trim().ToUpper())
@@ -264,11 +264,11 @@ namespace AccessHelper
 
 
             bool contrExist = false;
-            foreach (Microsoft.Office.Interop.Access.Control ts in report.Controls)
+            foreach (Microsoft.Office.Interop.Access.Control ctrl in report.Controls)
             {
                 // This match is exact and case-sensitive, unlike the trimmed, upper-cased matches
                 // in the other checks.
-                if (ts.Name == para2)
+                if (ctrl.Name == para2)
                 {
                     contrExist = true;
                     break;
@@ -345,8 +345,8 @@ namespace AccessHelper
         {
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-            Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
-            if (report == null || reportt == null)
+            Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || cretReport == null)
             {
                 CloseOpenTestReport();
                 CloseOpenCretReport();
@@ -356,7 +356,7 @@ namespace AccessHelper
             {
                 if (ctrl.Name.Trim().ToUpper() == para2.Trim().ToUpper())
                 {
-                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in reportt.Controls)
+                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in cretReport.Controls)
                     {
                         // Widths are compared through their text form.
                         if (ctrl2.Name.Trim().ToUpper() == para2.Trim().ToUpper() && ctrl2.GetType().GetProperty("Width").GetValue(ctrl2, null).ToString() == ctrl.GetType().GetProperty("Width").GetValue(ctrl, null).ToString())
@@ -386,9 +386,9 @@ namespace AccessHelper
             {
                 Boolean returnresult = false;
                 Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-                Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+                Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
                 // Only the report footer section is compared. Page footers are a separate section.
-                if (report.Section[AcSection.acFooter].Height == reportt.Section[AcSection.acFooter].Height)
+                if (report.Section[AcSection.acFooter].Height == cretReport.Section[AcSection.acFooter].Height)
                 {
                     returnresult = true;
                 }
@@ -415,9 +415,9 @@ namespace AccessHelper
             {
                 Boolean returnresult = false;
                 Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-                Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+                Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
                 // Only the report header section is compared.
-                if (report.Section[AcSection.acHeader].Height == reportt.Section[AcSection.acHeader].Height)
+                if (report.Section[AcSection.acHeader].Height == cretReport.Section[AcSection.acHeader].Height)
                 {
                     returnresult = true;
                 }
@@ -442,15 +442,15 @@ namespace AccessHelper
         {
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-            Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
-            if (report == null || reportt == null)
+            Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || cretReport == null)
             {
                 CloseOpenTestReport();
                 CloseOpenCretReport();
                 return false;
             }
             // Only PictureType of the two reports is compared.
-            if (report.PictureType == reportt.PictureType)
+            if (report.PictureType == cretReport.PictureType)
             {
                 returnresult = true;
             }
@@ -467,15 +467,15 @@ namespace AccessHelper
         {
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-            Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
-            if (report == null || reportt == null)
+            Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || cretReport == null)
             {
                 CloseOpenTestReport();
                 CloseOpenCretReport();
                 return false;
             }
             // Only LayoutForPrint of the two reports is compared.
-            if (report.LayoutForPrint == reportt.LayoutForPrint)
+            if (report.LayoutForPrint == cretReport.LayoutForPrint)
             {
                 returnresult = true;
             }
@@ -494,12 +494,12 @@ namespace AccessHelper
             {
                 Boolean returnresult = false;
                 Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-                Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+                Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
                 // Only the first group level is compared, on both its field or expression and
                 // whether it shows a group header. A report with no grouping throws here, which
                 // the catch turns into false.
-                if (report.GroupLevel[0].ControlSource == reportt.GroupLevel[0].ControlSource &&
-                    report.GroupLevel[0].GroupHeader == reportt.GroupLevel[0].GroupHeader)
+                if (report.GroupLevel[0].ControlSource == cretReport.GroupLevel[0].ControlSource &&
+                    report.GroupLevel[0].GroupHeader == cretReport.GroupLevel[0].GroupHeader)
                 {
                     returnresult = true;
                 }
@@ -818,8 +818,8 @@ namespace AccessHelper
         {
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-            Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
-            if (report == null || reportt == null)
+            Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || cretReport == null)
             {
                 CloseOpenTestReport();
                 CloseOpenCretReport();
@@ -830,7 +830,7 @@ namespace AccessHelper
                 // Names are trimmed but compared case-sensitively.
                 if (ctrl.Name.Trim() == para2.Trim())
                 {
-                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in reportt.Controls)
+                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in cretReport.Controls)
                     {
                         if (ctrl2.Name.Trim() == para2.Trim())
                         {
@@ -857,8 +857,8 @@ namespace AccessHelper
         {
             Boolean returnresult = false;
             Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-            Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
-            if (report == null || reportt == null)
+            Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+            if (report == null || cretReport == null)
             {
                 CloseOpenTestReport();
                 CloseOpenCretReport();
@@ -868,7 +868,7 @@ namespace AccessHelper
             {
                 if (ctrl.Name.Trim() == para2.Trim())
                 {
-                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in reportt.Controls)
+                    foreach (Microsoft.Office.Interop.Access.Control ctrl2 in cretReport.Controls)
                     {
                         if (ctrl2.Name.Trim() == para2.Trim())
                         {
@@ -897,10 +897,10 @@ namespace AccessHelper
             {
                 Boolean returnresult = false;
                 Report report = OpenTestReport(testObjPath, para1, AcView.acViewDesign);
-                Report reportt = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
+                Report cretReport = OpenCretReport(cretObjPath, para1, AcView.acViewDesign);
                 // GroupLevel[1] is the second grouping or sorting level. Only its SortOrder is
                 // compared.
-                if (report.GroupLevel[1].SortOrder == reportt.GroupLevel[1].SortOrder)
+                if (report.GroupLevel[1].SortOrder == cretReport.GroupLevel[1].SortOrder)
                 {
                     returnresult = true;
                 }
