@@ -102,9 +102,9 @@ namespace AccessHelper
                         // must therefore have at least eight comma-separated fields, or
                         // IndexOutOfRangeException ends the whole run and no score is returned.
                         string strArgu = arr[2].Trim().Replace(';', ',');
-                        string strErrorMsg = arr[3].Trim().Replace(';', ',');
-                        string strSuccessMsg = arr[4].Trim().Replace(';', ',');
-                        string strfilename = arr[5].Trim().Replace(';', ',');
+                        string strArgu2 = arr[3].Trim().Replace(';', ',');
+                        string strArgu3 = arr[4].Trim().Replace(';', ',');
+                        string strArgu4 = arr[5].Trim().Replace(';', ',');
 
                         int intscore = 0;
                         // A points field that is not an integer leaves intscore at 0, so the line
@@ -121,9 +121,7 @@ namespace AccessHelper
                         // AccessEnter.
                         if (strAction.Substring(0, 1) == "!")
                         {
-                            int x = strAction.Length - 1;
-                            keyCsvLine = strAction.Substring(1, x);
-                            strAction = keyCsvLine;
+                            strAction = strAction.Substring(1);
                         }
 
                         try
@@ -171,20 +169,20 @@ namespace AccessHelper
 
                                 #region データシート
                                 case "Table_ColumnReName": //データシート列名称
-                                    _reslut = tableModule.Table_ColumnReName(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.Table_ColumnReName(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Table_PointColumnSort": //任意フィールドの表示順(左から)
-                                    _reslut = tableModule.Table_PointColumnSort(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.Table_PointColumnSort(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Table_ColumnCompare": //フィールドの表示順を比較
                                     _reslut = tableModule.Table_ColumnCompare(accessFile, topicFile, strArgu);
                                     break;
                                 case "LinkExsit": //receivedFile.accdbにAllCodes.accdbへのリンクが見つかりません。
-                                    _reslut = tableModule.LinkExsit(accessFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.LinkExsit(accessFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_FontSize": //テーブルフォントサイズ
-                                    _reslut = tableModule.Table_FontSize(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.Table_FontSize(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Table_FontColor": //テーブル文字色        //フォントの色
                                     _reslut = tableModule.Table_FontColor(accessFile, topicFile, strArgu);
@@ -198,7 +196,7 @@ namespace AccessHelper
                                 #endregion
 
                                 case "Table_TableExsit2": //時間割表 非表示 データシートビューのみ
-                                    _reslut = tableModule.Table_TableExsit2(accessFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_TableExsit2(accessFile, strArgu, strArgu2);
                                     break;
                                 case "Table_TableExsit": //時間割表 テーブル
                                     _reslut = tableModule.Table_TableExsit(accessFile, strArgu);
@@ -210,19 +208,19 @@ namespace AccessHelper
                                     _reslut = tableModule.Table_FieldCompareOrder(accessFile, topicFile, strArgu);
                                     break;
                                 case "Table_FieldTypeCompare": //Access テーブル設計 午前_時間 データ型比較
-                                    _reslut = tableModule.Table_FieldTypeCompare(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_FieldTypeCompare(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_FeildAppendOnly": //Appendonly
-                                    _reslut = tableModule.Table_FeildAppendOnly(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = tableModule.Table_FeildAppendOnly(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
 
                                 case "Table_FeildIndex": //Index
-                                    _reslut = tableModule.Table_FeildIndex(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_FeildIndex(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_FieldDefSizeCompare": //TableField
-                                    _reslut = tableModule.Table_FieldDefSizeCompare(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_FieldDefSizeCompare(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_KeyCompare": //主キー設定 rmPresence TableKeyCompare
@@ -232,36 +230,36 @@ namespace AccessHelper
                                     _reslut = tableModule.Table_ImportFile(accessFile, topicFile, strArgu);
                                     break;
                                 case "Table_ExportFile":
-                                    _reslut = tableModule.Table_ExportFile(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_ExportFile(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Table_Where": //テーブルSQLBase01賃借料'賃借料'レコードの単価を２３４５に変更、　曜日      水曜日を金曜日に変更　　
-                                    _reslut = tableModule.Table_Where(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.Table_Where(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
 
                                 case "Table_Update":
-                                    _reslut = tableModule.Table_Update(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_Update(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
 
                                 case "Table_RelationCompare": //TableTableRelation
-                                    _reslut = tableModule.Table_RelationCompare(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_RelationCompare(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Table_SqlFindExist": //SQL:SELECT Exist 質問:音楽科
-                                    _reslut = tableModule.Table_SqlFindExist(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.Table_SqlFindExist(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Table_SqlFindEqut": //SQL:SELECT Exist 質問:音楽科
-                                    _reslut = tableModule.Table_SqlFindEqut(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_SqlFindEqut(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_ColumnShow": //DB_医療 (既存テーブル)　[受付名簿]テーブル表示
-                                    _reslut = tableModule.Table_ColumnShow(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_ColumnShow(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_ColumnWidth": //表示ST 受付名簿～問診票を連携 多項目入力 Ra0004_44
-                                    _reslut = tableModule.Table_ColumnWidth(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_ColumnWidth(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Table_ColumnHide":
-                                    _reslut = tableModule.Table_ColumnHide(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_ColumnHide(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Table_RowHeigth": //テーブル　行間隔
                                     _reslut = tableModule.Table_RowHeigth(accessFile, topicFile, strArgu);
@@ -274,11 +272,11 @@ namespace AccessHelper
                                     break;
 
                                 case "Table_FieldDefaultValue": //既定値、　06
-                                    _reslut = tableModule.Table_FieldDefaultValue(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_FieldDefaultValue(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_FieldInputMaskCompare": //Access テーブル設計 入力規則
-                                    _reslut = tableModule.Table_FieldInputMaskCompare(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_FieldInputMaskCompare(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_BackGroundColor":
@@ -291,38 +289,38 @@ namespace AccessHelper
                                     _reslut = tableModule.Table_GridLineColor(accessFile, topicFile, strArgu);
                                     break;
                                 case "TableFeildTitle": //Feild Display Label 
-                                    _reslut = tableModule.TableFeildTitle(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.TableFeildTitle(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
 
                                 case "Table_ColumnShow22": //時間割表[受賃名簿]テーブル　水曜日　非表示&lt;/br&gt; Ra0001-023
                                     // Runs the same check as Table_ColumnShow. Only the key-file
                                     // name differs.
-                                    _reslut = tableModule.Table_ColumnShow(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_ColumnShow(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_TableRelation": //[時間表]テーブルに[受賃名簿]、[国語])テーブルの追加連携 Ra0001-025
-                                    _reslut = tableModule.Table_TableRelation(accessFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_TableRelation(accessFile, strArgu, strArgu2);
                                     break;
                                 case "Table_FeildFontSize": //(既存テーブル)　[時間割表]テーブルフィールド間隔 Ra0001-026
-                                    _reslut = tableModule.Table_FeildFontSize(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.Table_FeildFontSize(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Table_FeildNullValue": //Cssn001 {Info}	プロパティ:【02】No Zero Length Stringの設定ができません
-                                    _reslut = tableModule.Table_FeildNullValue(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = tableModule.Table_FeildNullValue(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "Table_FeildDescription":
-                                    _reslut = tableModule.Table_FeildDescription(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = tableModule.Table_FeildDescription(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "Table_FeildValidateRule": //テーブル設計 入力規則
-                                    _reslut = tableModule.Table_FeildValidateRule(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = tableModule.Table_FeildValidateRule(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "Table_FeildNonExist": //国語テーブル変更（ID）
-                                    _reslut = tableModule.Table_FeildNonExist(accessFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_FeildNonExist(accessFile, strArgu, strArgu2);
                                     break;
                                 case "Table_SplitTable":
-                                    _reslut = tableModule.Table_SplitTable(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_SplitTable(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "GetColumnNote": //注記・説明
-                                    _reslut = tableModule.GetColumnNote(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = tableModule.GetColumnNote(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "Table_TableOrderBy":
                                     _reslut = tableModule.Table_TableOrderBy(accessFile, topicFile, strArgu);
@@ -331,36 +329,36 @@ namespace AccessHelper
                                     _reslut = tableModule.Table_TableLinkSource(accessFile, strArgu);
                                     break;
                                 case "Table_ValidationRule":
-                                    _reslut = tableModule.Table_ValidationRule(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = tableModule.Table_ValidationRule(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "Table_DataInput":
-                                    _reslut = tableModule.Table_DataInput(accessFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_DataInput(accessFile, strArgu, strArgu2);
                                     break;
 
                                 case "Table_TableLinkSourceText":
-                                    _reslut = tableModule.Table_TableLinkSourceText(accessFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_TableLinkSourceText(accessFile, strArgu, strArgu2);
                                     break;
                                 case "Table_ColumnDeleted":
-                                    _reslut = tableModule.Table_ColumnDeleted(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.Table_ColumnDeleted(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Table_ColunmDataList":
-                                    _reslut = tableModule.Table_ColunmDataList(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.Table_ColunmDataList(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Table_TableSourcePic":
-                                    _reslut = tableModule.Table_TableSourcePic(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = tableModule.Table_TableSourcePic(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Table_FeildFormat":
-                                    _reslut = tableModule.Table_FeildFormat(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = tableModule.Table_FeildFormat(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "Table_ValidationText": //テーブル設計 入力規則
-                                    _reslut = tableModule.Table_ValidationText(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = tableModule.Table_ValidationText(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "View_ViewQueryDefsCompareByWhere":
-                                    _reslut = viewModule.View_ViewQueryDefsCompareByWhere(accessFile, topicFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = viewModule.View_ViewQueryDefsCompareByWhere(accessFile, topicFile, strArgu, strArgu2, strArgu3);
                                     break;
 
                                 case "Table_ReferentialIntegrity":
-                                    _reslut = tableModule.Table_ReferentialIntegrity(accessFile, strArgu, strErrorMsg);
+                                    _reslut = tableModule.Table_ReferentialIntegrity(accessFile, strArgu, strArgu2);
                                     break;
                                 #endregion
 
@@ -382,7 +380,7 @@ namespace AccessHelper
                                 case "Record_FieldValueCompare": //データ比較（正解／誤り値判定含）
                                     if (tableModule.Table_TableExsit(accessFile, strArgu))
                                     {
-                                        _reslut = recordModule.Record_FieldValueCompare(accessFile, topicFile, strArgu, strErrorMsg, strSuccessMsg, strfilename);
+                                        _reslut = recordModule.Record_FieldValueCompare(accessFile, topicFile, strArgu, strArgu2, strArgu3, strArgu4);
                                     }
                                     else
                                     {
@@ -410,25 +408,25 @@ namespace AccessHelper
                                 #region データシート (DataSheet)
 
                                 case "UpdateAfterCheck": //クエリ設定
-                                    _reslut = viewModule.UpdateAfterCheck(accessFile, topicFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = viewModule.UpdateAfterCheck(accessFile, topicFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "View_QueryDefEque": //クエリ SQL比較
-                                    _reslut = viewModule.View_QueryDefEque(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = viewModule.View_QueryDefEque(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "View_ViewExsit":
                                     _reslut = viewModule.View_ViewExsit(accessFile, topicFile, strArgu);
                                     break;
                                 case "View_ViewQueryDefsCompare32": //クエリ 抽出条件
-                                    _reslut = viewModule.View_ViewQueryDefsCompare32(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = viewModule.View_ViewQueryDefsCompare32(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "View_ViewQueryDefsContains": //クエリ作成：名前（氏）のレコード(QueryDefs.sql contains 'xx')
-                                    _reslut = viewModule.View_ViewQueryDefsContains(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = viewModule.View_ViewQueryDefsContains(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "View_ViewInsertQueryDefsCompare":
                                     _reslut = viewModule.View_ViewInsertQueryDefsCompare(accessFile, topicFile, strArgu);
                                     break;
                                 case "View_ViewQueryDefsCompareByInner":
-                                    _reslut = viewModule.View_ViewQueryDefsCompareByInner(accessFile, topicFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = viewModule.View_ViewQueryDefsCompareByInner(accessFile, topicFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "View_ViewCmdCompare":
                                     _reslut = viewModule.View_ViewCmdCompare(accessFile, topicFile, strArgu);
@@ -447,7 +445,7 @@ namespace AccessHelper
 
                                 #region ControlSource
                                 case "ControlSource":
-                                    _reslut = windModule.ControlSource(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = windModule.ControlSource(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 #endregion
 
@@ -459,7 +457,7 @@ namespace AccessHelper
                                     // integer, which is passed as a count. A non-numeric value
                                     // throws FormatException, which the catch below turns into a
                                     // failed check.
-                                    _reslut = windModule.Wind_ControlCount(accessFile, topicFile, strArgu, Int32.Parse(strErrorMsg));
+                                    _reslut = windModule.Wind_ControlCount(accessFile, topicFile, strArgu, Int32.Parse(strArgu2));
                                     break;
 
                                 case "Wind_ControlExsit": //Ra0009_097 フォームの表示名が成績入力でない、ボタンを表示しない データシートビュー
@@ -467,7 +465,7 @@ namespace AccessHelper
                                     // checked. A missing form fails the line.
                                     if (windModule.Wind_WindExsit(accessFile, topicFile, strArgu))
                                     {
-                                        _reslut = windModule.Wind_ControlExsit(accessFile, strArgu, strErrorMsg);
+                                        _reslut = windModule.Wind_ControlExsit(accessFile, strArgu, strArgu2);
 
                                     }
                                     else
@@ -507,7 +505,7 @@ namespace AccessHelper
                                     _reslut = windModule.Wind_WindFoot(accessFile, topicFile, strArgu);
                                     break;
                                 case "Wind_WindChild":
-                                    _reslut = windModule.Wind_WindChild(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = windModule.Wind_WindChild(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Wind_WindBackColor": //連携ST
                                     _reslut = windModule.Wind_WindBackColor(accessFile, topicFile, strArgu);
@@ -518,7 +516,7 @@ namespace AccessHelper
                                     break;
 
                                 case "Wind_ControlStyleImage":
-                                    _reslut = windModule.Wind_ControlStyleImage(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = windModule.Wind_ControlStyleImage(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Wind_WindPicturePalette": //4"フォーム読み込み
                                     _reslut = windModule.Wind_WindPicturePalette(accessFile, topicFile, strArgu);
@@ -527,112 +525,112 @@ namespace AccessHelper
                                     _reslut = windModule.Wind_WindPictureAlignment(accessFile, topicFile, strArgu);
                                     break;
                                 case "Wind_ScrollBars": //フォームテスト
-                                    _reslut = windModule.Wind_ScrollBars(accessFile, topicFile, strArgu, strErrorMsg, topicFile);
+                                    _reslut = windModule.Wind_ScrollBars(accessFile, topicFile, strArgu, strArgu2, topicFile);
                                     break;
                                 case "Wind_MinMaxButtons": //ボタン表示
                                     // The error-message column is parsed as an integer here as
                                     // well. Non-numeric text makes the check fail through the
                                     // catch below.
-                                    _reslut = windModule.Wind_MinMaxButtons(accessFile, topicFile, strArgu, Int32.Parse(strErrorMsg));
+                                    _reslut = windModule.Wind_MinMaxButtons(accessFile, topicFile, strArgu, Int32.Parse(strArgu2));
                                     break;
                                 #endregion
 
                                 #region Control
                                 case "ControlEnable":
-                                    _reslut = windModule.ControlEnable(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = windModule.ControlEnable(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "ControlTabIndex":
-                                    _reslut = windModule.ControlTabIndex(accessFile, strArgu, strErrorMsg);
+                                    _reslut = windModule.ControlTabIndex(accessFile, strArgu, strArgu2);
                                     break;
                                 case "ControlSourceTable": //Ra0002-1009
-                                    _reslut = windModule.ControlSourceTable(accessFile, strArgu, strErrorMsg, strSuccessMsg, strfilename, topicFile);
+                                    _reslut = windModule.ControlSourceTable(accessFile, strArgu, strArgu2, strArgu3, strArgu4, topicFile);
                                     break;
                                 case "ControlNavigator": //問診票＿問診票ボタンの表示設定##
-                                    _reslut = windModule.ControlNavigator(accessFile, strArgu, strErrorMsg);
+                                    _reslut = windModule.ControlNavigator(accessFile, strArgu, strArgu2);
                                     break;
                                 case "TableAllowAdditions": //Ra0010_116　フォームプロパティ　レコードの編集
-                                    _reslut = windModule.TableAllowAdditions(accessFile, strArgu, strErrorMsg);
+                                    _reslut = windModule.TableAllowAdditions(accessFile, strArgu, strArgu2);
                                     break;
                                 case "TableFilterOn": //RWC_G_
-                                    _reslut = windModule.TableFilterOn(accessFile, strArgu, strErrorMsg);
+                                    _reslut = windModule.TableFilterOn(accessFile, strArgu, strArgu2);
                                     break;
                                 case "TableRecordSelectors": //RWC_G_061　新規Formフォーム設計「氏名」(主役1)
 
-                                    _reslut = windModule.TableRecordSelectors(accessFile, strArgu, strErrorMsg, topicFile);
+                                    _reslut = windModule.TableRecordSelectors(accessFile, strArgu, strArgu2, topicFile);
                                     break;
 
                                 case "TableAllowFormView": //Ra0004_075 フォームの表示形式はフォームのみか
-                                    _reslut = windModule.TableAllowFormView(accessFile, strArgu, strErrorMsg, topicFile);
+                                    _reslut = windModule.TableAllowFormView(accessFile, strArgu, strArgu2, topicFile);
                                     break;
                                 case "TableSplitFormSplitterBar": //T05_A029 フォーム設計、データシート
-                                    _reslut = windModule.TableSplitFormSplitterBar(accessFile, strArgu, strErrorMsg, topicFile);
+                                    _reslut = windModule.TableSplitFormSplitterBar(accessFile, strArgu, strArgu2, topicFile);
                                     break;
                                 case "TableRecordSource": //受付データ選択　欄の追加
-                                    _reslut = windModule.TableRecordSource(accessFile, strArgu, strErrorMsg);
+                                    _reslut = windModule.TableRecordSource(accessFile, strArgu, strArgu2);
                                     break;
                                 case "TableCloseButton": //Ra0010_069　フォームプロパティ　閉じるボタ　
-                                    _reslut = windModule.TableCloseButton(accessFile, strArgu, strErrorMsg);
+                                    _reslut = windModule.TableCloseButton(accessFile, strArgu, strArgu2);
                                     break;
                                 case "TableControlBox": //Ra0011_009
-                                    _reslut = windModule.TableControlBox(accessFile, strArgu, strErrorMsg);
+                                    _reslut = windModule.TableControlBox(accessFile, strArgu, strArgu2);
                                     break;
 
                                 case "Control_ControlSpecialEffect":
-                                    _reslut = controlModule.Control_ControlSpecialEffect(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = controlModule.Control_ControlSpecialEffect(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "Control_ControlFontBold": //問診回答一覧の文字フォントの変更
-                                    _reslut = controlModule.Control_ControlFontBold(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = controlModule.Control_ControlFontBold(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "Control_ControlFontUnderline":
-                                    _reslut = controlModule.Control_ControlFontUnderline(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = controlModule.Control_ControlFontUnderline(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
 
                                 case "ControlCode": //Ra0004_043
-                                    _reslut = controlModule.ControlCode(accessFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.ControlCode(accessFile, strArgu, strArgu2);
                                     break;
 
                                 case "Control_ControlWidth": //医療問診回答すること formContr32
-                                    _reslut = controlModule.Control_ControlWidth(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlWidth(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlHeight":
-                                    _reslut = controlModule.Control_ControlHeight(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlHeight(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlLabel":
-                                    _reslut = controlModule.Control_ControlLabel(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlLabel(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlFrame": //Left,Top,Width,Height, //UnderLine1_kp
-                                    _reslut = controlModule.Control_ControlFrame(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlFrame(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlEdit":
-                                    _reslut = controlModule.Control_ControlEdit(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlEdit(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlLeft":
-                                    _reslut = controlModule.Control_ControlLeft(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlLeft(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlTop":
-                                    _reslut = controlModule.Control_ControlTop(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlTop(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlTextColor":
-                                    _reslut = controlModule.Control_ControlTextColor(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlTextColor(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlType":
-                                    _reslut = controlModule.Control_ControlType(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlType(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlTipText": //Ra0002-1009
-                                    _reslut = controlModule.Control_ControlTipText(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlTipText(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_OnClick": //RWC_G_071　新規Formフォーム設計「受付データ入力」ボタン登録
-                                    _reslut = controlModule.Control_OnClick(accessFile, topicFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = controlModule.Control_OnClick(accessFile, topicFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Control_ControlLabelFontSize":
-                                    _reslut = controlModule.Control_ControlLabelFontSize(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlLabelFontSize(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlLabelFontName":
                                     // The form must exist before the label font is compared.
                                     // Otherwise the line fails.
                                     if (windModule.Wind_WindExsit(accessFile, topicFile, strArgu))
                                     {
-                                        _reslut = controlModule.Control_ControlLabelFontName(accessFile, topicFile, strArgu, strErrorMsg);
+                                        _reslut = controlModule.Control_ControlLabelFontName(accessFile, topicFile, strArgu, strArgu2);
 
                                     }
                                     else
@@ -642,31 +640,31 @@ namespace AccessHelper
 
                                     break;
                                 case "Control_ControlSource":
-                                    _reslut = controlModule.Control_ControlSource(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlSource(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
 
                                 case "Control_SourceObject":
-                                    _reslut = controlModule.Control_SourceObject(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_SourceObject(accessFile, topicFile, strArgu, strArgu2);
                                     break;
 
                                 case "Control_RowSource":
-                                    _reslut = controlModule.Control_RowSource(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_RowSource(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlControlSource":
-                                    _reslut = controlModule.Control_ControlControlSource(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlControlSource(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlInputMask": //Ra0008-099
-                                    _reslut = controlModule.Control_ControlInputMask(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlInputMask(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlVisible":
-                                    _reslut = controlModule.Control_ControlVisible(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlVisible(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlBackColor":
-                                    _reslut = controlModule.Control_ControlBackColor(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlBackColor(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Control_ControlFontItalic": //問診回答一覧の文字フォントの変更
-                                    _reslut = controlModule.Control_ControlFontItalic(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = controlModule.Control_ControlFontItalic(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 #endregion
 
@@ -674,43 +672,43 @@ namespace AccessHelper
                                 #region レポート(Report)
 
                                 case "Report_ControlFontSize": //1年　検査成績一覧
-                                    _reslut = reportModule.Report_ControlFontSize(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = reportModule.Report_ControlFontSize(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Report_ControlFontItalic": //1年　検査成績一覧
-                                    _reslut = reportModule.Report_ControlFontItalic(accessFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlFontItalic(accessFile, strArgu, strArgu2);
                                     break;
 
                                 case "GetFeildContrAr": //Ra0004_098 　新規Report
-                                    _reslut = reportModule.GetFeildContrAr(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = reportModule.GetFeildContrAr(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "GetReportSorting": //並べ替え 受付名簿
-                                    _reslut = reportModule.GetReportSorting(accessFile, strArgu, strErrorMsg, strSuccessMsg, topicFile);
+                                    _reslut = reportModule.GetReportSorting(accessFile, strArgu, strArgu2, strArgu3, topicFile);
                                     break;
                                 case "Report_ControlFontBold":
-                                    _reslut = reportModule.Report_ControlFontBold(accessFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlFontBold(accessFile, strArgu, strArgu2);
                                     break;
 
                                 case "Report_ControlFontUnderline": //DBreport032 管理&lt;/br&gt;(レポート設定&lt;/br&gt;→管理一覧(レポート)作成ST)
-                                    _reslut = reportModule.Report_ControlFontUnderline(accessFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlFontUnderline(accessFile, strArgu, strArgu2);
                                     break;
 
                                 case "Report_ControlLeft":
-                                    _reslut = reportModule.Report_ControlLeft(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlLeft(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Report_ControlTop":
-                                    _reslut = reportModule.Report_ControlTop(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlTop(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "GetReportContrAr": //DB_レポート作成
-                                    _reslut = reportModule.GetReportContrAr(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = reportModule.GetReportContrAr(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Report_Caption":
-                                    _reslut = reportModule.Report_Caption(accessFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_Caption(accessFile, strArgu, strArgu2);
                                     break;
                                 case "Report_ControlFontName":
-                                    _reslut = reportModule.Report_ControlFontName(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = reportModule.Report_ControlFontName(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "GetReportControlSpecialEffect":
-                                    _reslut = reportModule.GetReportControlSpecialEffect(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = reportModule.GetReportControlSpecialEffect(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "Report_ReportExist":
                                     _reslut = reportModule.Report_ReportExist(accessFile, topicFile, strArgu);
@@ -719,7 +717,7 @@ namespace AccessHelper
                                     _reslut = reportModule.Report_ReportCount(accessFile, topicFile, strArgu);
                                     break;
                                 case "Report_ControlExist":
-                                    _reslut = reportModule.Report_ControlExist(accessFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlExist(accessFile, strArgu, strArgu2);
                                     break;
                                 case "Report_ReportGroup":
                                     _reslut = reportModule.Report_ReportGroup(accessFile, topicFile, strArgu);
@@ -737,28 +735,28 @@ namespace AccessHelper
                                     _reslut = reportModule.Report_ReportFoot(accessFile, topicFile, strArgu);
                                     break;
                                 case "Report_ControlWidth":
-                                    _reslut = reportModule.Report_ControlWidth(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlWidth(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Report_ControlHeight":
-                                    _reslut = reportModule.Report_ControlHeight(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlHeight(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Report_ControlLabel":
-                                    _reslut = reportModule.Report_ControlLabel(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlLabel(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Report_ControlBackGround":
-                                    _reslut = reportModule.Report_ControlBackGround(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_ControlBackGround(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Report_RecordSource": //[DBreport031 all codes 健診レポート
-                                    _reslut = reportModule.Report_RecordSource(accessFile, topicFile, strArgu, strErrorMsg);
+                                    _reslut = reportModule.Report_RecordSource(accessFile, topicFile, strArgu, strArgu2);
                                     break;
                                 case "Report_ControlSource":
-                                    _reslut = reportModule.Report_ControlSource(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = reportModule.Report_ControlSource(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "GetReportControlForeColor": //文字列を色変更 RRa063
-                                    _reslut = reportModule.GetReportControlForeColor(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = reportModule.GetReportControlForeColor(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                 case "GetReportControlTextAlign":
-                                    _reslut = reportModule.GetReportControlTextAlign(accessFile, strArgu, strErrorMsg, strSuccessMsg);
+                                    _reslut = reportModule.GetReportControlTextAlign(accessFile, strArgu, strArgu2, strArgu3);
                                     break;
                                     #endregion
                                 #endregion
