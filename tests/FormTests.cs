@@ -2,7 +2,7 @@ using Xunit;
 
 namespace AccessHelper.Tests
 {
-    /// <summary>Jobs 6 and 7: forms and their controls, through the Access application.</summary>
+    /// <summary>Forms and their controls, through the Access application.</summary>
     public class FormTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace AccessHelper.Tests
 {
-    /// <summary>Jobs 4 and 5: records and SQL through ADODB and OLE DB, queries through DAO.</summary>
+    /// <summary>Records and SQL through ADODB and OLE DB, queries through DAO.</summary>
     public class RecordAndQueryTests
     {
         private const string Sheet = "CREATE TABLE Sheet1 (Item TEXT, Qty LONG)";

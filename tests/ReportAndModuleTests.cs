@@ -2,7 +2,7 @@ using Xunit;
 
 namespace AccessHelper.Tests
 {
-    /// <summary>Jobs 8 and 9: reports, macros, modules and pages, through the Access application.</summary>
+    /// <summary>Reports, macros, modules and pages, through the Access application.</summary>
     public class ReportAndModuleTests
     {
         [Fact]

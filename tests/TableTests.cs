@@ -3,7 +3,7 @@ using Xunit;
 
 namespace AccessHelper.Tests
 {
-    /// <summary>Job 3: tables and fields, through DAO and ADOX.</summary>
+    /// <summary>Tables and fields, through DAO and ADOX.</summary>
     public class TableTests
     {
         [Fact]
